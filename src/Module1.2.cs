@@ -8,6 +8,25 @@ internal partial class Module1
         return edi(_Left, _Right);
     }
 
+    /// <summary>
+    /// The ids' order: true when _Left orders before _Right, the four fields compared in turn.
+    /// </summary>
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool edi(IdHolder* _Left, IdHolder* _Right)
+    {
+        int* left = (int*)_Left;
+        int* right = (int*)_Right;
+        for (int i = 0; i < 4; i++)
+        {
+            if (left[i] != right[i])
+            {
+                return left[i] < right[i];
+            }
+        }
+
+        return false;
+    }
+
     internal static unsafe std.NodeIterator* CopyNodeIterator(std.TreeNodeAllocator* self, std.NodeIterator* result)
     {
         *(long*)result = *(long*)self;
@@ -166,7 +185,7 @@ internal partial class Module1
     internal static unsafe ulong MaxSectorAllocCount(std.NativeBlock24C* self)
     {
         // Must stay equal to the limit checked by the 8-byte sector allocators. A caller that
-        // sizes a request by a larger value would get null back.
+        // sizes a request by a larger value would get OutOfMemoryException from grd.
         return 2305843009213693951;
     }
 
@@ -257,15 +276,15 @@ internal partial class Module1
     {
         void* block = null;
 
-        // Zero never reaches AllocateMemory, so block stays null.
+        // Zero never reaches @new, so block stays null.
         if (_Count != 0)
         {
             // The limit is ulong.MaxValue / 8, rounded down, so _Count * 8 cannot wrap:
             // 2305843009213693951 * 8 is 18446744073709551608, just under ulong.MaxValue. A larger
-            // count or a failed allocation calls InitializeLocale and returns null.
-            if (_Count > 2305843009213693951 || (block = AllocateMemory(_Count * 8)) == null)
+            // count or a failed allocation calls grd, which throws.
+            if (_Count > 2305843009213693951 || (block = @new(_Count * 8)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -321,9 +340,9 @@ internal partial class Module1
         {
             // Same limit as AllocateSectorArray, ulong.MaxValue / 8, which keeps the byte count
             // from wrapping.
-            if (_Count > 2305843009213693951 || (block = AllocateMemory(_Count * 8)) == null)
+            if (_Count > 2305843009213693951 || (block = @new(_Count * 8)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -371,10 +390,10 @@ internal partial class Module1
         {
             // 461168601842738790 is ulong.MaxValue / 40, rounded down, so _Count * 40 stays below
             // 2^64. For example 461168601842738790 * 40 is 18446744073709551600. A larger count or
-            // a failed allocation returns null.
-            if (_Count > 461168601842738790 || (block = AllocateMemory(_Count * 40)) == null)
+            // a failed allocation calls grd, which throws.
+            if (_Count > 461168601842738790 || (block = @new(_Count * 40)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -389,9 +408,9 @@ internal partial class Module1
         if (_Count != 0)
         {
             // Same 40-byte node limit as AllocateMapNodes.
-            if (_Count > 461168601842738790 || (block = AllocateMemory(_Count * 40)) == null)
+            if (_Count > 461168601842738790 || (block = @new(_Count * 40)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -571,11 +590,11 @@ internal partial class Module1
 
         if (_Count != 0)
         {
-            // Same 8-byte limit and null result on overflow or failed allocation as
+            // Same 8-byte limit, and grd on overflow or failed allocation, as
             // AllocateSectorArray. A zero count also returns null.
-            if (_Count > 2305843009213693951 || (block = AllocateMemory(_Count * 8)) == null)
+            if (_Count > 2305843009213693951 || (block = @new(_Count * 8)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -614,9 +633,9 @@ internal partial class Module1
         if (_Count != 0)
         {
             // Same 40-byte node limit as AllocateMapNodes. A zero count returns null.
-            if (_Count > 461168601842738790 || (block = AllocateMemory(_Count * 40)) == null)
+            if (_Count > 461168601842738790 || (block = @new(_Count * 40)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -867,9 +886,9 @@ internal partial class Module1
         {
             // 384307168202282325 is ulong.MaxValue / 48, rounded down. Times 48 it gives
             // 18446744073709551600, so the byte count never wraps.
-            if (_Count > 384307168202282325 || (block = AllocateMemory(_Count * 48)) == null)
+            if (_Count > 384307168202282325 || (block = @new(_Count * 48)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -911,9 +930,9 @@ internal partial class Module1
         if (_Count != 0)
         {
             // Same 48-byte entry limit as AllocateEntries.
-            if (_Count > 384307168202282325 || (block = AllocateMemory(_Count * 48)) == null)
+            if (_Count > 384307168202282325 || (block = @new(_Count * 48)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -1052,9 +1071,9 @@ internal partial class Module1
         if (_Count != 0)
         {
             // Same 48-byte entry limit as AllocateEntries. A zero count returns null.
-            if (_Count > 384307168202282325 || (block = AllocateMemory(_Count * 48)) == null)
+            if (_Count > 384307168202282325 || (block = @new(_Count * 48)) == null)
             {
-                InitializeLocale();
+                grd();
                 return null;
             }
         }
@@ -1290,7 +1309,12 @@ internal partial class Module1
     internal static unsafe void RegisterExitHandler()
     {
         // Registers eox on the managed exit list. It runs at shutdown, not at this call.
-        _atexit_m(eox);
+        _atexit_m(&eox);
+    }
+
+    internal static void eox()
+    {
+        // Exit-time destructor of a static; nothing in the module says what that static owns.
     }
 
     internal static unsafe std.NativeBlock16A* BuildTreeFromValue(std.NativeBlock16J* self, std.NativeBlock16A* result, WideUnitHolder** _Val)

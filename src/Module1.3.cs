@@ -291,6 +291,21 @@ internal unsafe partial class Module1
         return swap(tt_slash(a));
     }
 
+    /// <summary>
+    /// The sixteen transforms in the order they stand above; sym24 applies number op to a 24-bit
+    /// code.
+    /// </summary>
+    internal static readonly delegate*<int, int>[] transforms =
+    {
+        &id, &rot90, &rot180, &rot270, &tt_fuggoleges, &tt_vizszintes, &tt_bslash, &tt_slash,
+        &swap, &swap_rot90, &swap_rot180, &swap_rot270, &swap_tt_fuggoleges, &swap_tt_vizszintes, &swap_tt_bslash, &swap_tt_slash,
+    };
+
+    internal static long sym24(int op, long a)
+    {
+        return transforms[op]((int)a);
+    }
+
     internal static IdHolder* GetIrHeadPointer(std.ir* self)
     {
         // Reads the 8-byte pointer at the start of self and returns the address 28 bytes past it.
@@ -928,7 +943,7 @@ internal unsafe partial class Module1
     /// Allocates _Count 8-byte elements. A zero count returns null without allocating or
     /// signalling. A count above 2305843009213693951, which is (2^64-1)/8, is never multiplied, so
     /// _Count*8 cannot wrap; block stays null and grd is called. At the limit the request is 2^64-8
-    /// bytes. Null is also returned after grd.
+    /// bytes. grd throws, so no null comes back after it.
     /// </summary>
     internal static std.sm* AllocateSm(std.uj* self, ulong _Count)
     {

@@ -694,6 +694,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
+	/// The elements' order: true when the first 16-bit field of _Left is less.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal static unsafe bool dyi(eval_elem2* _Left, eval_elem2* _Right) => _Left->Key < _Right->Key;
+
+	/// <summary>
 	/// Two elements are equivalent when neither orders before the other under dyi. This needs dyi
 	/// to be a strict weak ordering.
 	/// </summary>
@@ -1217,6 +1223,16 @@ internal partial class Module1
 	/// edk is registered to run at process exit through _atexit_m.
 	/// </summary>
 	internal static unsafe void RegisterAtExitHandler() => _atexit_m((delegate*<void>)(&edk));
+
+	internal static void edk()
+	{
+		// Exit-time destructor of a static; nothing in the module says what that static owns.
+	}
+
+	internal static unsafe void ebb(Hash* self)
+	{
+		// Hash's destructor; nothing in the module says what a Hash owns.
+	}
 
 	/// <summary>
 	/// The flags argument decides ownership. Cleanup through ebb always runs, and bit 1 also frees
