@@ -1,6 +1,7 @@
 // Stand-in for the C++ standard library's types that the module names: the std namespace, and the
 // library's allocators, iterators, holders and NativeBlock buffers under their bare names. Only
-// sizes matter here; the layouts the module reads are raw offsets into native memory.
+// sizes matter here: a one-word iterator is 8 bytes, an insert's {node, inserted} result 16, a
+// NativeBlockNN NN; the layouts the module reads are raw offsets into native memory.
 global using GuardHolderB = std.GuardHolderB;
 global using GuardHolderC = std.GuardHolderC;
 global using NativeBlock24C = std.NativeBlock24C;
@@ -18,23 +19,23 @@ namespace std
 	internal struct EntryAllocatorBase {}
 	internal struct EntryArray {}
 	internal struct EntryHolder {}
-	internal struct ForwardIterator {}
-	internal struct ForwardIteratorHandle {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ForwardIterator {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ForwardIteratorHandle {}
 	internal struct ForwardNode {}
 	internal struct GuardHolderB {}
 	internal struct GuardHolderC {}
 	internal struct HashArg {}
 	internal struct HashTable {}
 	internal struct HashTableBase {}
-	internal struct IdArg {}
-	internal struct IntArg {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IdArg {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IntArg {}
 	internal struct IterCompare {}
 	internal struct KeyEqualArg {}
 	internal struct LessFunctor {}
 	internal struct ListTag {}
 	internal struct ListTagAlt {}
 	internal struct MapAllocator {}
-	internal struct MapIterator {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct MapIterator {}
 	internal struct MapNode {}
 	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct NativeBlock16A {}
 	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct NativeBlock16H {}
@@ -47,11 +48,11 @@ namespace std
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeBlock8C {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NativeBlock8D {}
 	internal struct NodeAlloc {}
-	internal struct NodeIterator {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct NodeIterator {}
 	internal struct NodeRef {}
 	internal struct NodeRelease {}
-	internal struct ReverseHandle {}
-	internal struct ReverseIteratorBase {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ReverseHandle {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ReverseIteratorBase {}
 	internal struct SectorAllocator {}
 	internal struct SectorArray {}
 	internal struct SectorHolder {}
@@ -63,13 +64,13 @@ namespace std
 	internal struct TreeEntry {}
 	internal struct TreeEntryAlt {}
 	internal struct TreeHeadHolder {}
-	internal struct TreeIdIter {}
-	internal struct TreeInsertHandle {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIdIter {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeInsertHandle {}
 	internal struct TreeInsertList {}
-	internal struct TreeInsertResult {}
-	internal struct TreeIterValue {}
-	internal struct TreeIterator2 {}
-	internal struct TreeIteratorHandle {}
+	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct TreeInsertResult {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIterValue {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIterator2 {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIteratorHandle {}
 	internal struct TreeIteratorSource {}
 	internal struct TreeLink {}
 	internal struct TreeLinkHolder {}
@@ -78,8 +79,8 @@ namespace std
 	internal struct TreeNodeHolder2 {}
 	internal struct TreeRoot {}
 	internal struct TreeRootAlt {}
-	internal struct TreeRootHolder {}
-	internal struct TreeSentinel {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeRootHolder {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeSentinel {}
 	internal struct TreeSetBase {}
 	internal struct TreeSetBase2 {}
 	internal struct TreeSetBase3 {}
@@ -103,7 +104,7 @@ namespace std
 	internal struct ih {}
 	internal struct ir {}
 	internal struct jx {}
-	internal struct locale {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct locale {}
 	internal struct ng {}
 	internal struct nm {}
 	internal struct nn {}
@@ -116,15 +117,15 @@ namespace std
 	internal struct random_access_iterator_tag {}
 	internal struct range_error {}
 	internal struct runtime_error {}
-	internal struct sg {}
-	internal struct sh {}
-	internal struct si {}
-	internal struct sj {}
-	internal struct sk {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sg {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sh {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct si {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sj {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sk {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sl {}
-	internal struct sm {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sm {}
 	internal struct sq {}
-	internal struct sr {}
+	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct sr {}
 	internal struct ss {}
 	internal struct st {}
 	internal struct su {}
@@ -134,11 +135,11 @@ namespace std
 	internal struct sy {}
 	internal struct system_error {}
 	internal struct sz {}
-	internal struct ta {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ta {}
 	internal struct tc {}
 	internal struct te {}
 	internal struct tf {}
-	internal struct tg {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct tg {}
 	internal struct th {}
 	internal struct ti {}
 	internal struct tj {}
@@ -147,8 +148,8 @@ namespace std
 	internal struct tn {}
 	internal struct tp {}
 	internal struct tq {}
-	internal struct tr {}
-	internal struct ts {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct tr {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ts {}
 	internal struct tt {}
 	internal struct tu {}
 	internal struct tw {}
@@ -163,7 +164,7 @@ namespace std
 	internal struct uj {}
 	internal struct um {}
 	internal struct un {}
-	internal struct up {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct up {}
 	internal struct ur {}
 	internal struct us {}
 	internal struct ut {}
@@ -177,8 +178,8 @@ internal struct ByteStringAllocator {}
 internal struct ByteStringAllocatorAlt {}
 internal struct ByteStringBase {}
 internal struct IntAllocator {}
-internal struct IntConstIterator {}
-internal struct IntIterator {}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IntConstIterator {}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IntIterator {}
 internal struct IntVectorAllocatorAlt {}
 internal struct IntVectorBase {}
 internal struct NarrowStringAllocator {}
@@ -192,17 +193,17 @@ internal struct NarrowStringAllocator {}
 internal struct StlAllocatorBase {}
 [StructLayout(LayoutKind.Sequential, Size = 32)] internal struct StlSizeHolder {}
 internal struct StreamModeFlags {}
-internal struct StringConstIterator {}
-internal struct StringIterator {}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct StringConstIterator {}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct StringIterator {}
 internal struct TreeAllocator {}
 internal struct TreeAllocatorA {}
 internal struct TreeAllocatorB {}
-internal struct TreeIterator {}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIterator {}
 internal struct TreeListBase {}
 internal struct TreeNode {}
 internal struct TreeNodeHolderA {}
 internal struct TreeNodeHolderB {}
-internal struct TreeNodeIterator {}
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeNodeIterator {}
 internal struct TreeNodeRef {}
 internal struct WideStringAllocator {}
 internal struct WideStringBase {}
