@@ -34,7 +34,7 @@ internal unsafe partial class Module1
 			*dest = 0;
 			return 22;
 		}
-		ulong length = (ulong)new ReadOnlySpan<byte>(src, int.MaxValue).IndexOf((byte)0);
+		ulong length = (ulong)MemoryMarshal.CreateReadOnlySpanFromNullTerminated((byte*)src).Length;
 		if (length >= size)
 		{
 			*dest = 0;

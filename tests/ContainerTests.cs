@@ -75,12 +75,12 @@ public unsafe class ContainerTests
 		long* intMap = stackalloc long[2];
 		byte* intHead = MakeTree(intMap, Module1.AllocateMapNodes(null, 1));
 		std.NativeBlock16A result;
+		byte* entry = stackalloc byte[20];
 		for (int key = 1; key <= 2; key++)
 		{
 			IdHolder id = Id(key, key);
 			std.NativeBlock8C tuple;
 			Module1.InitIdTuple(&tuple, &id);
-			byte* entry = stackalloc byte[20];
 			Module1.EmplaceNode(null, (std.ValueSlot*)entry, null, &tuple, null);
 			Module1.TreeInsert(idMap, &result, entry, 20, 28, 48, &Module1.LessId);
 			long pair = key * 10;
@@ -117,9 +117,11 @@ public unsafe class ContainerTests
 		NativeBlock16I slots;
 		byte* head = MakeTree(&slots, Module1.AllocateTh(null, 1));
 		std.sr result;
+		long* value = stackalloc long[2];
 		foreach (long key in new long[] { 9, 5 })
 		{
-			long* value = stackalloc long[] { key, key * 100 };
+			value[0] = key;
+			value[1] = key * 100;
 			Module1.InsertValue(&slots, &result, (std.ss*)value);
 		}
 		long* repeat = stackalloc long[] { 5, 1 };
@@ -146,9 +148,10 @@ public unsafe class ContainerTests
 		byte* head = MakeTree(sectors, Module1.AllocateTp(null, 1));
 		std.NativeBlock16A result;
 		byte* node200 = null;
+		long* value = stackalloc long[2];
 		foreach (long key in new long[] { 0x200, 0x100 })
 		{
-			long* value = stackalloc long[] { key, 0 };
+			value[0] = key;
 			Module1.TreeInsert(sectors, &result, value, 16, 32, 48, &Module1.LessSectorKey);
 			node200 = node200 == null ? *(byte**)&result : node200;
 		}

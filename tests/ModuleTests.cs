@@ -179,5 +179,7 @@ public unsafe class ModuleTests
 		Assert.Equal(2, Module1.ConvertStreamModeFlags(null, 1));
 		Assert.Equal(28, Module1.ConvertStreamModeFlags(null, 14));
 		Assert.Equal(5.0, Module1.hypot(3, 4));
+		Module1.RegisterAtExitHandler();
+		Module1.RegisterExitHandler();
 	}
 }
