@@ -78,19 +78,23 @@ internal unsafe partial class Module1
 			memmove(node + valueOffset, value, valueSize);
 			if (parent == head)
 			{
-				*(byte**)(head + 8) = node;
+				*(byte**)head = *(byte**)(head + 8) = *(byte**)(head + 16) = node;
+			}
+			else if (left)
+			{
+				*(byte**)parent = node;
+				if (parent == Left(head))
+				{
+					*(byte**)head = node;
+				}
 			}
 			else
 			{
-				*(byte**)(left ? parent : parent + 16) = node;
-			}
-			if (parent == head || (left && parent == Left(head)))
-			{
-				*(byte**)head = node;
-			}
-			if (parent == head || (!left && parent == Right(head)))
-			{
-				*(byte**)(head + 16) = node;
+				*(byte**)(parent + 16) = node;
+				if (parent == Right(head))
+				{
+					*(byte**)(head + 16) = node;
+				}
 			}
 			*(ulong*)((byte*)tree + 8) += 1;
 		}
@@ -237,11 +241,7 @@ internal unsafe partial class Module1
 		*((int*)_Ptr + 1) = 0;
 	}
 
-	internal static void fvu(std.ih* _Al, std.hj* _Ptr, std.piecewise_construct_t* tag, NativeBlock8B* keyArgs, StlOperatorHolder* valueArgs)
-	{
-		*(IdHolder*)_Ptr = *GetTupleId(keyArgs);
-		*(int*)((byte*)_Ptr + 16) = 0;
-	}
+	internal static void fvu(std.ih* _Al, std.hj* _Ptr, std.piecewise_construct_t* tag, NativeBlock8B* keyArgs, StlOperatorHolder* valueArgs) => enk((std.EntryAllocatorBase*)_Al, (std.ValueSlot*)_Ptr, tag, (std.NativeBlock8C*)keyArgs, valueArgs);
 
 	internal static void fvv(std.nu* _Al, std.np* _Ptr, std.piecewise_construct_t* tag, NativeBlock8F* keyArgs, StlOperatorHolder* valueArgs)
 	{

@@ -41,24 +41,22 @@ internal unsafe partial class Module1
 		byte* source = StringText(_Right, 1) + _Roff;
 		byte* text = StringText(self, 1);
 		ulong size = fields[2];
-		if (size + _Count > fields[3])
+		ulong capacity = Math.Max(size + _Count, fields[3] * 2);
+		byte* target = size + _Count > fields[3] ? (byte*)AllocateBytes(capacity + 1, null) : text;
+		if (target != text)
 		{
-			ulong capacity = Math.Max(size + _Count, fields[3] * 2);
-			byte* grown = (byte*)AllocateBytes(capacity + 1, null);
-			memmove(grown, text, _Off);
-			memmove(grown + _Off + _Count, text + _Off, size - _Off + 1);
-			memmove(grown + _Off, source, _Count);
+			memmove(target, text, _Off);
+		}
+		memmove(target + _Off + _Count, text + _Off, size - _Off + 1);
+		memmove(target + _Off, source, _Count);
+		if (target != text)
+		{
 			if (text != self)
 			{
 				@delete(text);
 			}
-			*(byte**)self = grown;
+			*(byte**)self = target;
 			fields[3] = capacity;
-		}
-		else
-		{
-			memmove(text + _Off + _Count, text + _Off, size - _Off + 1);
-			memmove(text + _Off, source, _Count);
 		}
 		fields[2] = size + _Count;
 		return self;
