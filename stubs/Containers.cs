@@ -181,9 +181,9 @@ internal unsafe partial class Module1
 	// The id set: 48-byte nodes, value @28.
 	internal static void fda(std.TreeBase* self, std.TreeInsertResult* result, bool _Leftish, IdHolder* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 28, 48, &LessId);
 
-	internal static void hjh(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => *(byte**)result = TreeFind(self, _Keyval, 28, &LessId);
+	internal static void hjh(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => *(std.ForwardNode**)result = efl((std.TreeNodeAllocator*)self, _Keyval);
 
-	internal static void eue(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => *(byte**)result = TreeFind(self, _Keyval, 28, &LessId);
+	internal static void eue(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => hjh(self, result, _Keyval);
 
 	// The st map: 48-byte nodes, a 16-byte value @32 keyed by its first 8 bytes.
 	internal static void ggv(std.st* self, std.sr* result, bool _Leftish, std.ss* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 32, 48, &LessWord);
