@@ -5,14 +5,14 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreIteratorsEqual(std.IterCompare* self, IdHolder* _Left, IdHolder* _Right)
     {
-        return edi(_Left, _Right);
+        return IsLessId(_Left, _Right);
     }
 
     /// <summary>
     /// The ids' order: true when _Left orders before _Right, the four fields compared in turn.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool edi(IdHolder* _Left, IdHolder* _Right)
+    internal static unsafe bool IsLessId(IdHolder* _Left, IdHolder* _Right)
     {
         int* left = (int*)_Left;
         int* right = (int*)_Right;
@@ -1308,11 +1308,11 @@ internal partial class Module1
 
     internal static unsafe void RegisterExitHandler()
     {
-        // Registers eox on the managed exit list. It runs at shutdown, not at this call.
-        _atexit_m(&eox);
+        // Registers ExitHandler on the managed exit list. It runs at shutdown, not at this call.
+        _atexit_m(&ExitHandler);
     }
 
-    internal static void eox()
+    internal static void ExitHandler()
     {
         // Exit-time destructor of a static; nothing in the module says what that static owns.
     }

@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// An id: four 32-bit fields, compared in turn by edi.
+/// An id: four 32-bit fields, compared in turn by IsLessId.
 /// </summary>
 [StructLayout(LayoutKind.Sequential, Size = 16)]
 internal struct IdHolder
@@ -13,7 +13,7 @@ internal struct IdHolder
 }
 
 /// <summary>
-/// An evaluation element. dyi orders elements by the first 16-bit field.
+/// An evaluation element. IsLessElement orders elements by the first 16-bit field.
 /// </summary>
 [StructLayout(LayoutKind.Sequential)]
 internal struct eval_elem2

@@ -697,30 +697,30 @@ internal partial class Module1
 	/// The elements' order: true when the first 16-bit field of _Left is less.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool dyi(eval_elem2* _Left, eval_elem2* _Right) => _Left->Key < _Right->Key;
+	internal static unsafe bool IsLessElement(eval_elem2* _Left, eval_elem2* _Right) => _Left->Key < _Right->Key;
 
 	/// <summary>
-	/// Two elements are equivalent when neither orders before the other under dyi. This needs dyi
-	/// to be a strict weak ordering.
+	/// Two elements are equivalent when neither orders before the other under IsLessElement. This
+	/// needs IsLessElement to be a strict weak ordering.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsEquivalentElement(eval_elem2* self, eval_elem2* other) => !Module1.dyi(other, self) && !Module1.dyi(self, other);
+	internal static unsafe bool IsEquivalentElement(eval_elem2* self, eval_elem2* other) => !IsLessElement(other, self) && !IsLessElement(self, other);
 
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsNotEquivalentElement(eval_elem2* self, eval_elem2* other) => !Module1.IsEquivalentElement(self, other);
 
 	/// <summary>
-	/// "Greater", "less or equal" and "greater or equal" are all built from the same dyi relation
-	/// with the arguments swapped or the result negated.
+	/// "Greater", "less or equal" and "greater or equal" are all built from the same IsLessElement
+	/// relation with the arguments swapped or the result negated.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsGreaterElement(eval_elem2* self, eval_elem2* other) => Module1.dyi(other, self);
+	internal static unsafe bool IsGreaterElement(eval_elem2* self, eval_elem2* other) => IsLessElement(other, self);
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsLessOrEqualElement(eval_elem2* self, eval_elem2* other) => !Module1.dyi(other, self);
+	internal static unsafe bool IsLessOrEqualElement(eval_elem2* self, eval_elem2* other) => !IsLessElement(other, self);
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool IsGreaterOrEqualElement(eval_elem2* self, eval_elem2* other) => !Module1.dyi(self, other);
+	internal static unsafe bool IsGreaterOrEqualElement(eval_elem2* self, eval_elem2* other) => !IsLessElement(self, other);
 
 	internal static unsafe void DeallocateFn(TreeNodeHolderA* self) => @delete((void*)*(long*)self);
 
@@ -1220,27 +1220,27 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// edk is registered to run at process exit through _atexit_m.
+	/// AtExitHandler is registered to run at process exit through _atexit_m.
 	/// </summary>
-	internal static unsafe void RegisterAtExitHandler() => _atexit_m((delegate*<void>)(&edk));
+	internal static unsafe void RegisterAtExitHandler() => _atexit_m(&AtExitHandler);
 
-	internal static void edk()
+	internal static void AtExitHandler()
 	{
 		// Exit-time destructor of a static; nothing in the module says what that static owns.
 	}
 
-	internal static unsafe void ebb(Hash* self)
+	internal static unsafe void DestroyHash(Hash* self)
 	{
 		// Hash's destructor; nothing in the module says what a Hash owns.
 	}
 
 	/// <summary>
-	/// The flags argument decides ownership. Cleanup through ebb always runs, and bit 1 also frees
-	/// the object itself. The returned pointer points to freed memory when bit 1 is set.
+	/// The flags argument decides ownership. Cleanup through DestroyHash always runs, and bit 1 also
+	/// frees the object itself. The returned pointer points to freed memory when bit 1 is set.
 	/// </summary>
 	internal static unsafe void* DisposeHash(Hash* self, uint flags)
 	{
-		ebb(self);
+		DestroyHash(self);
 		if ((flags & 1U) != 0U)
 		{
 			@delete((void*)self);
