@@ -35,7 +35,7 @@ internal partial class Module1
 
     internal static unsafe std.NodeIterator* AssignNodeFromKey(std.TreeNodeAllocator* self, std.NodeIterator* result, IdHolder* _Keyval)
     {
-        *(long*)result = (long)efl(self, _Keyval);
+        *(long*)result = (long)FindIdMapNode(self, _Keyval);
         return result;
     }
 
@@ -52,7 +52,7 @@ internal partial class Module1
 
     internal static unsafe std.MapIterator* AssignMapIteratorFromKey(std.MapAllocator* self, std.MapIterator* result, int* _Keyval)
     {
-        *(long*)result = (long)efq(self, _Keyval);
+        *(long*)result = (long)FindIntMapNode(self, _Keyval);
         return result;
     }
 
@@ -185,7 +185,7 @@ internal partial class Module1
     internal static unsafe ulong MaxSectorAllocCount(std.NativeBlock24C* self)
     {
         // Must stay equal to the limit checked by the 8-byte sector allocators. A caller that
-        // sizes a request by a larger value would get OutOfMemoryException from grd.
+        // sizes a request by a larger value would get OutOfMemoryException from ThrowBadAlloc.
         return 2305843009213693951;
     }
 
@@ -281,10 +281,10 @@ internal partial class Module1
         {
             // The limit is ulong.MaxValue / 8, rounded down, so _Count * 8 cannot wrap:
             // 2305843009213693951 * 8 is 18446744073709551608, just under ulong.MaxValue. A larger
-            // count or a failed allocation calls grd, which throws.
+            // count or a failed allocation calls ThrowBadAlloc, which throws.
             if (_Count > 2305843009213693951 || (block = @new(_Count * 8)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -342,7 +342,7 @@ internal partial class Module1
             // from wrapping.
             if (_Count > 2305843009213693951 || (block = @new(_Count * 8)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -363,7 +363,7 @@ internal partial class Module1
 
     internal static unsafe std.ForwardIteratorHandle* ResetForwardHandle(std.ForwardIteratorHandle* self)
     {
-        ehx((std.ReverseHandle*)self);
+        TreePrevious(self);
         return self;
     }
 
@@ -390,10 +390,10 @@ internal partial class Module1
         {
             // 461168601842738790 is ulong.MaxValue / 40, rounded down, so _Count * 40 stays below
             // 2^64. For example 461168601842738790 * 40 is 18446744073709551600. A larger count or
-            // a failed allocation calls grd, which throws.
+            // a failed allocation calls ThrowBadAlloc, which throws.
             if (_Count > 461168601842738790 || (block = @new(_Count * 40)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -410,7 +410,7 @@ internal partial class Module1
             // Same 40-byte node limit as AllocateMapNodes.
             if (_Count > 461168601842738790 || (block = @new(_Count * 40)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -590,11 +590,11 @@ internal partial class Module1
 
         if (_Count != 0)
         {
-            // Same 8-byte limit, and grd on overflow or failed allocation, as
+            // Same 8-byte limit, and ThrowBadAlloc on overflow or failed allocation, as
             // AllocateSectorArray. A zero count also returns null.
             if (_Count > 2305843009213693951 || (block = @new(_Count * 8)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -635,7 +635,7 @@ internal partial class Module1
             // Same 40-byte node limit as AllocateMapNodes. A zero count returns null.
             if (_Count > 461168601842738790 || (block = @new(_Count * 40)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -647,7 +647,7 @@ internal partial class Module1
     {
         // unchecked((ulong)-1) is ulong.MaxValue. It is passed with 0 as the last two arguments on
         // every call.
-        return ejj(self, _Off, _Right, 0, unchecked((ulong)-1));
+        return InsertString(self, _Off, _Right, 0, unchecked((ulong)-1));
     }
 
     internal static unsafe std.NativeBlock8C* InitIdFromThis(std.NativeBlock8C* self, IdHolder* _This_arg)
@@ -842,13 +842,13 @@ internal partial class Module1
 
     internal static unsafe std.ForwardIterator* ResetForwardIterator(std.ForwardIterator* self)
     {
-        elh((std.ReverseIteratorBase*)self);
+        TreePrevious(self);
         return self;
     }
 
     internal static unsafe std.ForwardIterator* ResetForwardIteratorAlt(std.ForwardIterator* self)
     {
-        eli((std.ReverseIteratorBase*)self);
+        TreeNext(self);
         return self;
     }
 
@@ -860,7 +860,7 @@ internal partial class Module1
 
     internal static unsafe std.ForwardIteratorHandle* ResetForwardHandleAlt(std.ForwardIteratorHandle* self)
     {
-        elj((std.ReverseHandle*)self);
+        TreeNext(self);
         return self;
     }
 
@@ -888,7 +888,7 @@ internal partial class Module1
             // 18446744073709551600, so the byte count never wraps.
             if (_Count > 384307168202282325 || (block = @new(_Count * 48)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -932,7 +932,7 @@ internal partial class Module1
             // Same 48-byte entry limit as AllocateEntries.
             if (_Count > 384307168202282325 || (block = @new(_Count * 48)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -942,7 +942,7 @@ internal partial class Module1
 
     internal static unsafe void EmplaceNode(std.EntryArray* self, std.ValueSlot* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8C* keyArgs, std.StlOperatorHolder* valueArgs)
     {
-        enk((std.EntryAllocatorBase*)self, _Ptr, tag, keyArgs, valueArgs);
+        ConstructIdMapEntry((std.EntryAllocatorBase*)self, _Ptr, tag, keyArgs, valueArgs);
     }
 
     internal static unsafe std.ValueSlot* ReturnValueSlot(std.ValueSlot* _Arg)
@@ -952,7 +952,7 @@ internal partial class Module1
 
     internal static unsafe void EmplaceHandle(std.EntryAllocator* self, std.ValueRef* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8D* keyArgs, std.StlOperatorHolder* valueArgs)
     {
-        eno((std.EntryAllocatorAlt*)self, _Ptr, tag, keyArgs, valueArgs);
+        ConstructIntMapEntry((std.EntryAllocatorAlt*)self, _Ptr, tag, keyArgs, valueArgs);
     }
 
     internal static unsafe std.ValueRef* ReturnValueRef(std.ValueRef* _Arg)
@@ -1073,7 +1073,7 @@ internal partial class Module1
             // Same 48-byte entry limit as AllocateEntries. A zero count returns null.
             if (_Count > 384307168202282325 || (block = @new(_Count * 48)) == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1095,13 +1095,13 @@ internal partial class Module1
 
     internal static unsafe std.NodeIterator* ResetIteratorCopy(std.NodeIterator* self)
     {
-        eli((std.ReverseIteratorBase*)self);
+        TreeNext(self);
         return self;
     }
 
     internal static unsafe std.MapIterator* ResetMapIteratorCopy(std.MapIterator* self)
     {
-        elj((std.ReverseHandle*)self);
+        TreeNext(self);
         return self;
     }
 
@@ -1137,7 +1137,7 @@ internal partial class Module1
 
     internal static unsafe void EmplaceNodeAlt(std.EntryAllocatorBase* _Al, std.ValueSlot* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8C* keyArgs, std.StlOperatorHolder* valueArgs)
     {
-        enk(_Al, _Ptr, tag, keyArgs, valueArgs);
+        ConstructIdMapEntry(_Al, _Ptr, tag, keyArgs, valueArgs);
     }
 
     internal static unsafe std.ForwardNode* ReturnForwardNode(std.TreeNodeAllocator* self, std.ForwardNode* _Node, std.ValueSlot* unused)
@@ -1147,7 +1147,7 @@ internal partial class Module1
 
     internal static unsafe void EmplaceHandleAlt(std.EntryAllocatorAlt* _Al, std.ValueRef* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8D* keyArgs, std.StlOperatorHolder* valueArgs)
     {
-        eno(_Al, _Ptr, tag, keyArgs, valueArgs);
+        ConstructIntMapEntry(_Al, _Ptr, tag, keyArgs, valueArgs);
     }
 
     internal static unsafe std.MapNode* ReturnMapNode(std.MapAllocator* self, std.MapNode* _Node, std.ValueRef* unused)
@@ -1298,7 +1298,7 @@ internal partial class Module1
     internal static unsafe std.StlPointerHolder* CompareRanges(std.StlPointerHolder* self, std.StlPointerHolder* _Right)
     {
         // Passes 0 and ulong.MaxValue as the last two arguments, as MismatchFromOffset does.
-        return dpn(self, _Right, 0, unchecked((ulong)-1));
+        return AppendString(self, _Right, 0, unchecked((ulong)-1));
     }
 
     internal static unsafe std.StlOperatorHolder* ReturnArgsTupleAlt(std.StlOperatorHolder* self)
@@ -1319,9 +1319,9 @@ internal partial class Module1
 
     internal static unsafe std.NativeBlock16A* BuildTreeFromValue(std.NativeBlock16J* self, std.NativeBlock16A* result, WideUnitHolder** _Val)
     {
-        // The false and bfc arguments are the same on every call, and result is returned so
+        // The false and Nil arguments are the same on every call, and result is returned so
         // callers can chain.
-        fcx((std.TreeHeadHolder*)self, result, false, _Val, bfc);
+        InsertWideUnitSetNode((std.TreeHeadHolder*)self, result, false, _Val, Nil);
         return result;
     }
 
@@ -1333,7 +1333,7 @@ internal partial class Module1
 
     internal static unsafe void ResetTree(std.NativeBlock24D* self)
     {
-        erj(self);
+        VectorTidy(self);
     }
 
     internal static unsafe std.TreeIterValue* CopyTreeIterValue(std.NativeBlock24D* self, std.TreeIterValue* result)
@@ -1352,8 +1352,8 @@ internal partial class Module1
 
     internal static unsafe std.TreeInsertResult* BuildTreeFromIdValue(std.NativeBlock16H* self, std.TreeInsertResult* result, IdHolder* _Val)
     {
-        // Passes false and bfc unchanged, like BuildTreeFromValue.
-        fda((std.TreeBase*)self, result, false, _Val, bfc);
+        // Passes false and Nil unchanged, like BuildTreeFromValue.
+        InsertIdSetNode((std.TreeBase*)self, result, false, _Val, Nil);
         return result;
     }
 
@@ -1387,23 +1387,23 @@ internal partial class Module1
 
     internal static unsafe std.NativeBlock40A* ResetTreeSetNode(std.NativeBlock40A* self)
     {
-        esa((std.TreeSetBase*)self);
+        ConstructIdSet((std.TreeSetBase*)self);
         return self;
     }
 
     internal static unsafe void SetTreeValue(std.NativeBlock40A* self, IdHolder* _Val)
     {
-        esb((std.TreeSetBase*)self, _Val);
+        InsertId((std.TreeSetBase*)self, _Val);
     }
 
     internal static unsafe void SetTreeValueAlt(std.NativeBlock40A* self, IdHolder* _Val)
     {
-        hjg((std.TreeSetBase*)self, _Val);
+        InsertId((std.TreeSetBase*)self, _Val);
     }
 
     internal static unsafe void ClearTreeSet(std.NativeBlock40A* self)
     {
-        ese((std.TreeSetBase*)self);
+        TreeFree(self);
     }
 
     internal static unsafe std.TreeLink* GetTreeLink(std.TreeIteratorHandle* self)
@@ -1448,12 +1448,12 @@ internal partial class Module1
 
     internal static unsafe void ClearTreeMap(std.NativeBlock24G* self)
     {
-        etg(self);
+        VectorTidy(self);
     }
 
     internal static unsafe std.NativeBlock16A* BuildTreeFromValueAlt(std.TreeHeadHolder* self, std.NativeBlock16A* result, WideUnitHolder** _Val)
     {
-        fcx(self, result, false, _Val, bfc);
+        InsertWideUnitSetNode(self, result, false, _Val, Nil);
         return result;
     }
 
@@ -1470,7 +1470,7 @@ internal partial class Module1
 
     internal static unsafe void ClearTreeSetCleaner(std.NativeBlock24H* self)
     {
-        ets(self);
+        VectorTidy(self);
     }
 
     internal static unsafe void NoOpTreeRelease(std.NativeBlock24D* self, IdHolder* first, IdHolder* last)
@@ -1493,19 +1493,19 @@ internal partial class Module1
 
     internal static unsafe std.TreeInsertResult* BuildTreeFromIdValueAlt(std.TreeBase* self, std.TreeInsertResult* result, IdHolder* _Val)
     {
-        fda(self, result, false, _Val, bfc);
+        InsertIdSetNode(self, result, false, _Val, Nil);
         return result;
     }
 
     internal static unsafe std.TreeInsertHandle* InsertTreeValue(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval)
     {
-        hjh(self, result, _Keyval);
+        FindIdSetNode(self, result, _Keyval);
         return result;
     }
 
     internal static unsafe std.TreeInsertHandle* InsertTreeValueAlt(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval)
     {
-        eue(self, result, _Keyval);
+        FindIdSetNode(self, result, _Keyval);
         return result;
     }
 

@@ -2,12 +2,12 @@ internal unsafe partial class Module1
 {
     internal static void ConstructPair(std.ig* self, std.hj* _Ptr, std.piecewise_construct_t* tag, NativeBlock8B* first, StlOperatorHolder* second)
     {
-        fvu(((std.ih*)self), _Ptr, tag, first, second);
+        ConstructIdPairEntry((std.ih*)self, _Ptr, tag, first, second);
     }
 
     internal static void ConstructPairNode(std.nt* self, std.np* _Ptr, std.piecewise_construct_t* tag, NativeBlock8F* first, StlOperatorHolder* second)
     {
-        fvv(((std.nu*)self), _Ptr, tag, first, second);
+        ConstructShortPairEntry((std.nu*)self, _Ptr, tag, first, second);
     }
 
     internal static std.np* PassNodePointer(std.np* _Arg)
@@ -57,7 +57,7 @@ internal unsafe partial class Module1
 
     internal static std.nm* FinalizeTree(std.nm* self)
     {
-        fva(((std.nq*)self));
+        TreeFree(self);
         return self;
     }
 
@@ -78,12 +78,12 @@ internal unsafe partial class Module1
 
     internal static void ConstructPairWithAlloc(std.ih* _Al, std.hj* _Ptr, std.piecewise_construct_t* tag, NativeBlock8B* first, StlOperatorHolder* second)
     {
-        fvu(_Al, _Ptr, tag, first, second);
+        ConstructIdPairEntry(_Al, _Ptr, tag, first, second);
     }
 
     internal static void ConstructPairNodeWithAlloc(std.nu* _Al, std.np* _Ptr, std.piecewise_construct_t* tag, NativeBlock8F* first, StlOperatorHolder* second)
     {
-        fvv(_Al, _Ptr, tag, first, second);
+        ConstructShortPairEntry(_Al, _Ptr, tag, first, second);
     }
 
     internal static std.nn* SelectNode(std.ng* self, std.nn* _Node, std.np* value)
@@ -319,9 +319,9 @@ internal unsafe partial class Module1
 
     internal static std.sr* InsertValue(NativeBlock16I* self, std.sr* result, std.ss* _Val)
     {
-        // Forwards to the tree insert with false as the flag and csb as the node source. The
+        // Forwards to the tree insert with false as the flag and Nil as the node source. The
         // result is written into result, and result is returned.
-        ggv(((std.st*)(self)), result, false, _Val, csb);
+        InsertWordMapNode((std.st*)self, result, false, _Val, Nil);
         return result;
     }
 
@@ -366,18 +366,18 @@ internal unsafe partial class Module1
 
     internal static void TidyVector(NativeBlock24F* self)
     {
-        gaz(self);
+        VectorTidy(self);
     }
 
     internal static std.sr* InsertTreeValue(std.st* self, std.sr* result, std.ss* _Val)
     {
-        ggv(self, result, false, _Val, csb);
+        InsertWordMapNode(self, result, false, _Val, Nil);
         return result;
     }
 
     internal static std.tg* LookupKey(std.st* self, std.tg* result, std.ss* _Keyval)
     {
-        gbc(self, result, _Keyval);
+        FindWordMapNode(self, result, _Keyval);
         return result;
     }
 
@@ -434,13 +434,13 @@ internal unsafe partial class Module1
 
     internal static std.sj* FindSector(std.su* self, std.sj* result, Sector** _Keyval)
     {
-        *((long*)(result)) = (long)gbk(self, _Keyval);
+        *((long*)(result)) = (long)FindSectorNode(self, _Keyval);
         return result;
     }
 
     internal static NativeBlock16C* EqualRangeSector(std.su* self, NativeBlock16C* result, Sector** _Keyval)
     {
-        gbj(self, result, _Keyval);
+        EqualRangeSectorNodes(self, result, _Keyval);
         return result;
     }
 
@@ -484,7 +484,7 @@ internal unsafe partial class Module1
 
     internal static std.sg* IncrementSg(std.sg* self)
     {
-        gbs(((std.tr*)(self)));
+        TreeNext(self);
         return self;
     }
 
@@ -552,7 +552,7 @@ internal unsafe partial class Module1
 
     internal static void TidyTc(std.tc* self)
     {
-        gck(self);
+        FreeList(self);
     }
 
     internal static void FreeTyBlock(std.ty* self)
@@ -762,7 +762,7 @@ internal unsafe partial class Module1
 
     internal static std.si* IncrementSi(std.si* self)
     {
-        gen(((std.ts*)(self)));
+        TreeNext(self);
         return self;
     }
 
@@ -824,7 +824,7 @@ internal unsafe partial class Module1
 
     internal static std.up* InsertCopies(NativeBlock24F* self, std.up* result, std.sl _Where, ulong _Count, std.sm* _Val)
     {
-        geu(self, result, _Where, _Count, _Val);
+        InsertVectorCopies(self, result, _Where, _Count, _Val);
         return result;
     }
 
@@ -867,7 +867,7 @@ internal unsafe partial class Module1
 
     internal static std.ug* BuildHeadNode(std.ty* self)
     {
-        return gfg(self, null, null);
+        return AllocateListNode(self, null, null);
     }
 
     internal static std.un* PassUnArg(std.un* self)
@@ -942,8 +942,8 @@ internal unsafe partial class Module1
     /// <summary>
     /// Allocates _Count 8-byte elements. A zero count returns null without allocating or
     /// signalling. A count above 2305843009213693951, which is (2^64-1)/8, is never multiplied, so
-    /// _Count*8 cannot wrap; block stays null and grd is called. At the limit the request is 2^64-8
-    /// bytes. grd throws, so no null comes back after it.
+    /// _Count*8 cannot wrap; block stays null and ThrowBadAlloc is called. At the limit the request is
+    /// 2^64-8 bytes. ThrowBadAlloc throws, so no null comes back after it.
     /// </summary>
     internal static std.sm* AllocateSm(std.uj* self, ulong _Count)
     {
@@ -956,7 +956,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -974,7 +974,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -992,7 +992,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1019,7 +1019,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1037,7 +1037,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1060,7 +1060,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1078,7 +1078,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1106,7 +1106,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1124,7 +1124,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1312,9 +1312,9 @@ internal unsafe partial class Module1
     {
         std._Nonscalar_ptr_iterator_tag category = default(std._Nonscalar_ptr_iterator_tag), source = default(std._Nonscalar_ptr_iterator_tag);
         category = source;
-        // Passes a default non-scalar tag so that gjx copies the value element by element instead
-        // of filling bytes.
-        gjx(_First, _Count, _Pval, _Al, null, category);
+        // Passes a default non-scalar tag so that FillCopies copies the value element by element
+        // instead of filling bytes.
+        FillCopies(_First, _Count, _Pval, _Al, null, category);
     }
 
     internal static std.th* AllocateThRaw(ulong _Count, std.th* hint)
@@ -1328,7 +1328,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1346,7 +1346,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1364,7 +1364,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1382,7 +1382,7 @@ internal unsafe partial class Module1
             }
             if (block == null)
             {
-                grd();
+                ThrowBadAlloc();
                 return null;
             }
         }
@@ -1408,7 +1408,7 @@ internal unsafe partial class Module1
 
     internal static std.sg* DecrementSg(std.sg* self)
     {
-        gij(((std.tr*)(self)));
+        TreePrevious(self);
         return self;
     }
 

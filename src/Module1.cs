@@ -28,9 +28,9 @@ internal partial class Module1
 
 	internal static unsafe StlSizeHolder* ReturnAoPointer(StlSizeHolder* _Arg) => _Arg;
 
-	internal static unsafe void DestroyRuntimeError(std.runtime_error* self) => gqw((std.exception*)self);
+	internal static unsafe void DestroyRuntimeError(std.runtime_error* self) => DestroyException((std.exception*)self);
 
-	internal static unsafe void DestroyRangeError(std.range_error* self) => gqw((std.exception*)self);
+	internal static unsafe void DestroyRangeError(std.range_error* self) => DestroyException((std.exception*)self);
 
 	internal static unsafe WideStringAllocator* ReturnCwFromCz(WideStringAllocator* self, NarrowStringAllocator* _Right) => self;
 
@@ -83,7 +83,7 @@ internal partial class Module1
 	/// <summary>
 	/// Allocations check the count against the largest value that keeps count times element size
 	/// from overflowing. A zero count returns null without allocating. A failed allocation calls
-	/// grd.
+	/// ThrowBadAlloc.
 	/// </summary>
 	internal static unsafe char* AllocateWideChars(ulong _Count, char* unused)
 	{
@@ -101,7 +101,7 @@ internal partial class Module1
 		{
 			return (char*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -120,7 +120,7 @@ internal partial class Module1
 		{
 			return (char*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -139,7 +139,7 @@ internal partial class Module1
 		{
 			return (char*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -221,11 +221,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The locale stores only the pointer returned by gra(true) in its first field.
+	/// The locale stores only the pointer returned by GetGlobalLocale(true) in its first field.
 	/// </summary>
 	internal static unsafe std.locale* InitLocaleGlobal(std.locale* self) 
 	{
-		*(long*)self = (long)gra(true);
+		*(long*)self = (long)GetGlobalLocale(true);
 		return self;
 	}
 
@@ -256,11 +256,11 @@ internal partial class Module1
 
 	internal static unsafe char* ReturnCharPointer(char* _Val) => _Val;
 
-	internal static unsafe void InitializeAo(StlSizeHolder* self) => dru(self, true, 0UL);
+	internal static unsafe void InitializeAo(StlSizeHolder* self) => TidyWideString(self, true, 0UL);
 
 	internal static unsafe StlPointerHolder* ReturnApReference(StlPointerHolder* _Arg) => _Arg;
 
-	internal static unsafe void ResetAp(StlPointerHolder* self) => dte(self, true, 0UL);
+	internal static unsafe void ResetAp(StlPointerHolder* self) => TidyByteString(self, true, 0UL);
 
 	/// <summary>
 	/// This is the single-byte form of the copy. A zero count is a no-op here too.
@@ -290,7 +290,7 @@ internal partial class Module1
 		{
 			return (sbyte*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -309,7 +309,7 @@ internal partial class Module1
 		{
 			return (sbyte*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -328,7 +328,7 @@ internal partial class Module1
 		{
 			return (sbyte*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -463,7 +463,7 @@ internal partial class Module1
 		return result;
 	}
 
-	internal static unsafe void ResetVectorBase(NativeBlock24E* self) => duf(self);
+	internal static unsafe void ResetVectorBase(NativeBlock24E* self) => VectorTidy(self);
 
 	/// <summary>
 	/// Element address is the base pointer stored at the start of the block plus _Pos * 4. Example:
@@ -534,7 +534,7 @@ internal partial class Module1
 		{
 			return (int*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -553,7 +553,7 @@ internal partial class Module1
 		{
 			return (int*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -582,7 +582,7 @@ internal partial class Module1
 		{
 			return (int*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -676,11 +676,11 @@ internal partial class Module1
 		return *ptr;
 	}
 
-	internal static unsafe void DestroyIosFailure(std.ios_base.failure* self) => gqw((std.exception*)self);
+	internal static unsafe void DestroyIosFailure(std.ios_base.failure* self) => DestroyException((std.exception*)self);
 
-	internal static unsafe void DestroySystemError(std.system_error* self) => gqw((std.exception*)self);
+	internal static unsafe void DestroySystemError(std.system_error* self) => DestroyException((std.exception*)self);
 
-	internal static unsafe void DestroySystemErrorBase(std._System_error* self) => gqw((std.exception*)self);
+	internal static unsafe void DestroySystemErrorBase(std._System_error* self) => DestroyException((std.exception*)self);
 
 	internal static unsafe IdHolder* ReturnIdPointer(IdHolder* self) => self;
 
@@ -772,7 +772,7 @@ internal partial class Module1
 
 	internal static unsafe TreeIterator* ResetIterator(TreeIterator* self)
 	{
-		Module1.ead((TreeNodeIterator*)self);
+		TreeNext(self);
 		return self;
 	}
 
@@ -803,7 +803,7 @@ internal partial class Module1
 		{
 			return (TreeNode*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -822,7 +822,7 @@ internal partial class Module1
 		{
 			return (TreeNode*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -886,7 +886,7 @@ internal partial class Module1
 		{
 			return (TreeNode*)result;
 		}
-		grd();
+		ThrowBadAlloc();
 		return null;
 	}
 
@@ -1248,7 +1248,7 @@ internal partial class Module1
 		return (void*)self;
 	}
 
-	internal static unsafe void DestroyGuardA(NativeBlock24C* self) => efa(self);
+	internal static unsafe void DestroyGuardA(NativeBlock24C* self) => VectorTidy(self);
 
 	internal static unsafe void DeallocateGuardB(GuardHolderB* self) => @delete((void*)*(long*)self);
 

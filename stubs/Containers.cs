@@ -11,9 +11,7 @@ using System;
 
 internal unsafe partial class Module1
 {
-	internal static std._Nil bfc;
-
-	internal static std._Nil csb;
+	internal static std._Nil Nil;
 
 	internal static bool IsHead(byte* node) => node[25] != 0;
 
@@ -170,41 +168,37 @@ internal unsafe partial class Module1
 	internal static bool LessSectorKey(byte* left, byte* right) => LessSector(null, (Sector**)left, (Sector**)right);
 
 	// The id -> int map: 48-byte nodes, value @28.
-	internal static std.ForwardNode* efl(std.TreeNodeAllocator* self, IdHolder* _Keyval) => (std.ForwardNode*)TreeFind(self, _Keyval, 28, &LessId);
+	internal static std.ForwardNode* FindIdMapNode(std.TreeNodeAllocator* self, IdHolder* _Keyval) => (std.ForwardNode*)TreeFind(self, _Keyval, 28, &LessId);
 
 	// The int -> int map: 40-byte nodes, value @28.
-	internal static std.MapNode* efq(std.MapAllocator* self, int* _Keyval) => (std.MapNode*)TreeFind(self, _Keyval, 28, &LessInt);
+	internal static std.MapNode* FindIntMapNode(std.MapAllocator* self, int* _Keyval) => (std.MapNode*)TreeFind(self, _Keyval, 28, &LessInt);
 
 	// The set of WideUnitHolder pointers: 40-byte nodes, value @32.
-	internal static void fcx(std.TreeHeadHolder* self, std.NativeBlock16A* result, bool _Leftish, WideUnitHolder** _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 8, 32, 40, &LessWord);
+	internal static void InsertWideUnitSetNode(std.TreeHeadHolder* self, std.NativeBlock16A* result, bool _Leftish, WideUnitHolder** _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 8, 32, 40, &LessWord);
 
 	// The id set: 48-byte nodes, value @28.
-	internal static void fda(std.TreeBase* self, std.TreeInsertResult* result, bool _Leftish, IdHolder* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 28, 48, &LessId);
+	internal static void InsertIdSetNode(std.TreeBase* self, std.TreeInsertResult* result, bool _Leftish, IdHolder* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 28, 48, &LessId);
 
-	internal static void hjh(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => *(std.ForwardNode**)result = efl((std.TreeNodeAllocator*)self, _Keyval);
-
-	internal static void eue(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => hjh(self, result, _Keyval);
+	internal static void FindIdSetNode(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => *(std.ForwardNode**)result = FindIdMapNode((std.TreeNodeAllocator*)self, _Keyval);
 
 	// The st map: 48-byte nodes, a 16-byte value @32 keyed by its first 8 bytes.
-	internal static void ggv(std.st* self, std.sr* result, bool _Leftish, std.ss* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 32, 48, &LessWord);
+	internal static void InsertWordMapNode(std.st* self, std.sr* result, bool _Leftish, std.ss* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 32, 48, &LessWord);
 
-	internal static void gbc(std.st* self, std.tg* result, std.ss* _Keyval) => *(byte**)result = TreeFind(self, _Keyval, 32, &LessWord);
+	internal static void FindWordMapNode(std.st* self, std.tg* result, std.ss* _Keyval) => *(byte**)result = TreeFind(self, _Keyval, 32, &LessWord);
 
 	// The su map: 48-byte nodes, value @32 keyed by a sector pointer.
-	internal static std.tp* gbk(std.su* self, Sector** _Keyval) => (std.tp*)TreeFind(self, _Keyval, 32, &LessSectorKey);
+	internal static std.tp* FindSectorNode(std.su* self, Sector** _Keyval) => (std.tp*)TreeFind(self, _Keyval, 32, &LessSectorKey);
 
-	internal static void gbj(std.su* self, NativeBlock16C* result, Sector** _Keyval)
+	internal static void EqualRangeSectorNodes(std.su* self, NativeBlock16C* result, Sector** _Keyval)
 	{
 		*(byte**)result = TreeBound(self, _Keyval, 32, &LessSectorKey, false);
 		*((byte**)result + 1) = TreeBound(self, _Keyval, 32, &LessSectorKey, true);
 	}
 
-	internal static void fva(std.nq* self) => TreeFree(self);
-
 	/// <summary>
 	/// Makes an empty id set in the first 16 bytes of self.
 	/// </summary>
-	internal static void esa(std.TreeSetBase* self)
+	internal static void ConstructIdSet(std.TreeSetBase* self)
 	{
 		byte* head = (byte*)@new(48);
 		*(byte**)head = head;
@@ -216,54 +210,34 @@ internal unsafe partial class Module1
 		*(ulong*)((byte*)self + 8) = 0;
 	}
 
-	internal static void esb(std.TreeSetBase* self, IdHolder* _Val)
+	internal static void InsertId(std.TreeSetBase* self, IdHolder* _Val)
 	{
 		std.TreeInsertResult result;
-		fda((std.TreeBase*)self, &result, false, _Val, bfc);
+		InsertIdSetNode((std.TreeBase*)self, &result, false, _Val, Nil);
 	}
-
-	internal static void hjg(std.TreeSetBase* self, IdHolder* _Val) => esb(self, _Val);
-
-	internal static void ese(std.TreeSetBase* self) => TreeFree(self);
 
 	/// <summary>
 	/// Build a map entry in place from the key in the one-pointer tuple, with the mapped value zero.
 	/// </summary>
-	internal static void enk(std.EntryAllocatorBase* _Al, std.ValueSlot* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8C* keyArgs, std.StlOperatorHolder* valueArgs)
+	internal static void ConstructIdMapEntry(std.EntryAllocatorBase* _Al, std.ValueSlot* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8C* keyArgs, std.StlOperatorHolder* valueArgs)
 	{
 		*(IdHolder*)_Ptr = *GetTupleId(keyArgs);
 		*(int*)((byte*)_Ptr + 16) = 0;
 	}
 
-	internal static void eno(std.EntryAllocatorAlt* _Al, std.ValueRef* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8D* keyArgs, std.StlOperatorHolder* valueArgs)
+	internal static void ConstructIntMapEntry(std.EntryAllocatorAlt* _Al, std.ValueRef* _Ptr, std.piecewise_construct_t* tag, std.NativeBlock8D* keyArgs, std.StlOperatorHolder* valueArgs)
 	{
 		*(int*)_Ptr = *GetTupleInt(keyArgs);
 		*((int*)_Ptr + 1) = 0;
 	}
 
-	internal static void fvu(std.ih* _Al, std.hj* _Ptr, std.piecewise_construct_t* tag, NativeBlock8B* keyArgs, StlOperatorHolder* valueArgs) => enk((std.EntryAllocatorBase*)_Al, (std.ValueSlot*)_Ptr, tag, (std.NativeBlock8C*)keyArgs, valueArgs);
+	internal static void ConstructIdPairEntry(std.ih* _Al, std.hj* _Ptr, std.piecewise_construct_t* tag, NativeBlock8B* keyArgs, StlOperatorHolder* valueArgs) => ConstructIdMapEntry((std.EntryAllocatorBase*)_Al, (std.ValueSlot*)_Ptr, tag, (std.NativeBlock8C*)keyArgs, valueArgs);
 
-	internal static void fvv(std.nu* _Al, std.np* _Ptr, std.piecewise_construct_t* tag, NativeBlock8F* keyArgs, StlOperatorHolder* valueArgs)
+	internal static void ConstructShortPairEntry(std.nu* _Al, std.np* _Ptr, std.piecewise_construct_t* tag, NativeBlock8F* keyArgs, StlOperatorHolder* valueArgs)
 	{
 		*(short*)_Ptr = *GetTupleShort(keyArgs);
 		*(long*)((byte*)_Ptr + 8) = 0;
 	}
-
-	internal static void ead(TreeNodeIterator* self) => TreeNext(self);
-
-	internal static void eli(std.ReverseIteratorBase* self) => TreeNext(self);
-
-	internal static void elj(std.ReverseHandle* self) => TreeNext(self);
-
-	internal static void gbs(std.tr* self) => TreeNext(self);
-
-	internal static void gen(std.ts* self) => TreeNext(self);
-
-	internal static void elh(std.ReverseIteratorBase* self) => TreePrevious(self);
-
-	internal static void ehx(std.ReverseHandle* self) => TreePrevious(self);
-
-	internal static void gij(std.tr* self) => TreePrevious(self);
 
 	/// <summary>
 	/// Frees a vector's storage and nulls its three pointers.
@@ -275,23 +249,11 @@ internal unsafe partial class Module1
 		vector[0] = vector[1] = vector[2] = null;
 	}
 
-	internal static void duf(NativeBlock24E* self) => VectorTidy(self);
-
-	internal static void efa(NativeBlock24C* self) => VectorTidy(self);
-
-	internal static void erj(std.NativeBlock24D* self) => VectorTidy(self);
-
-	internal static void gaz(NativeBlock24F* self) => VectorTidy(self);
-
-	internal static void etg(std.NativeBlock24G* self) => VectorTidy(self);
-
-	internal static void ets(std.NativeBlock24H* self) => VectorTidy(self);
-
 	/// <summary>
 	/// Inserts _Count copies of the 8-byte value before _Where, growing the storage when it is
 	/// full, and writes the first inserted element into result.
 	/// </summary>
-	internal static void geu(NativeBlock24F* self, std.up* result, std.sl _Where, ulong _Count, std.sm* _Val)
+	internal static void InsertVectorCopies(NativeBlock24F* self, std.up* result, std.sl _Where, ulong _Count, std.sm* _Val)
 	{
 		long** vector = (long**)self;
 		long value = *(long*)_Val;
@@ -309,7 +271,7 @@ internal unsafe partial class Module1
 		}
 		long* first = vector[0] + offset;
 		memmove(first + _Count, first, (size - offset) * 8);
-		gjx((std.sm*)first, _Count, (std.sm*)&value, null, null, default);
+		FillCopies((std.sm*)first, _Count, (std.sm*)&value, null, null, default);
 		vector[1] += _Count;
 		*(long**)result = first;
 	}
@@ -317,7 +279,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Writes _Count copies of the 8-byte value from _First.
 	/// </summary>
-	internal static void gjx(std.sm* _First, ulong _Count, std.sm* _Val, std.uj* _Al, void* unused, std._Nonscalar_ptr_iterator_tag tag)
+	internal static void FillCopies(std.sm* _First, ulong _Count, std.sm* _Val, std.uj* _Al, void* unused, std._Nonscalar_ptr_iterator_tag tag)
 	{
 		for (ulong i = 0; i < _Count; i++)
 		{
@@ -328,7 +290,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Allocates a 40-byte list node linked to _Next and _Prev, or to itself when both are null.
 	/// </summary>
-	internal static std.ug* gfg(std.ty* self, std.ug* _Next, std.ug* _Prev)
+	internal static std.ug* AllocateListNode(std.ty* self, std.ug* _Next, std.ug* _Prev)
 	{
 		std.ug* node = AllocateUg(null, 1);
 		*(std.ug**)node = _Next == null ? node : _Next;
@@ -339,7 +301,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Frees every node of the list and its head.
 	/// </summary>
-	internal static void gck(std.tc* self)
+	internal static void FreeList(std.tc* self)
 	{
 		byte* head = *(byte**)self;
 		for (byte* node = *(byte**)head; node != head;)

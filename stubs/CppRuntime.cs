@@ -18,13 +18,13 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Reports a failed or oversized allocation, as the C++ library's bad_alloc.
 	/// </summary>
-	internal static void grd() => throw new OutOfMemoryException();
+	internal static void ThrowBadAlloc() => throw new OutOfMemoryException();
 
 	/// <summary>
 	/// The exception's destructor: {vtable @0, message @8, owns-message byte @16}. An owned message
 	/// is freed, and both fields are cleared.
 	/// </summary>
-	internal static void gqw(std.exception* self)
+	internal static void DestroyException(std.exception* self)
 	{
 		byte* exception = (byte*)self;
 		if (exception[16] != 0)
@@ -42,7 +42,7 @@ internal unsafe partial class Module1
 	/// <summary>
 	/// Returns the one process-wide locale object, made on the first call.
 	/// </summary>
-	internal static void* gra(bool _Do_incref)
+	internal static void* GetGlobalLocale(bool _Do_incref)
 	{
 		if (globalLocale == null)
 		{

@@ -109,7 +109,6 @@ namespace std
 	internal struct nm {}
 	internal struct nn {}
 	internal struct np {}
-	internal struct nq {}
 	internal struct nt {}
 	internal struct nu {}
 	internal struct ow {}

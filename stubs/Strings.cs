@@ -26,15 +26,15 @@ internal unsafe partial class Module1
 		}
 	}
 
-	internal static void dte(StlPointerHolder* self, bool _Built, ulong _Newsize) => StringTidy(self, _Built, _Newsize, 1);
+	internal static void TidyByteString(StlPointerHolder* self, bool _Built, ulong _Newsize) => StringTidy(self, _Built, _Newsize, 1);
 
-	internal static void dru(StlSizeHolder* self, bool _Built, ulong _Newsize) => StringTidy(self, _Built, _Newsize, 2);
+	internal static void TidyWideString(StlSizeHolder* self, bool _Built, ulong _Newsize) => StringTidy(self, _Built, _Newsize, 2);
 
 	/// <summary>
 	/// Inserts _Right's chars [_Roff, _Roff + _Count), clipped to its end, at _Off, moving to a
 	/// larger heap buffer when they do not fit.
 	/// </summary>
-	internal static std.StlPointerHolder* ejj(std.StlPointerHolder* self, ulong _Off, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count)
+	internal static std.StlPointerHolder* InsertString(std.StlPointerHolder* self, ulong _Off, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count)
 	{
 		ulong* fields = (ulong*)self;
 		_Count = Math.Min(_Count, ((ulong*)_Right)[2] - _Roff);
@@ -62,5 +62,5 @@ internal unsafe partial class Module1
 		return self;
 	}
 
-	internal static std.StlPointerHolder* dpn(std.StlPointerHolder* self, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count) => ejj(self, ((ulong*)self)[2], _Right, _Roff, _Count);
+	internal static std.StlPointerHolder* AppendString(std.StlPointerHolder* self, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count) => InsertString(self, ((ulong*)self)[2], _Right, _Roff, _Count);
 }

@@ -243,8 +243,8 @@ public unsafe class ContainerTests
 	{
 		std.ug* head = Module1.BuildHeadNode(null);
 		Assert.True(*(std.ug**)head == head && *((std.ug**)head + 1) == head);
-		std.ug* second = Module1.gfg(null, head, null);
-		std.ug* first = Module1.gfg(null, second, head);
+		std.ug* second = Module1.AllocateListNode(null, head, null);
+		std.ug* first = Module1.AllocateListNode(null, second, head);
 		*((std.ug**)second + 1) = first;
 		*(std.ug**)head = first;
 		*((std.ug**)head + 1) = second;
