@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool AreIteratorsEqual(std.IterCompare* self, IdHolder* _Left, IdHolder* _Right)
+    internal static unsafe bool IsLessThanId(std.IterCompare* self, IdHolder* _Left, IdHolder* _Right)
     {
         return IsLessId(_Left, _Right);
     }
@@ -64,12 +64,12 @@ internal partial class Module1
 
     internal static unsafe std.MapNode** GetMapRightLink(std.MapAllocator* self)
     {
-        // Returns the address of the field 16 bytes into the head node. GetMapLeftLink uses offset
+        // Returns the address of the field 16 bytes into the head node. GetMapRootLink uses offset
         // 8. Both must agree with the node layout.
         return (std.MapNode**)(*(long*)self + 16);
     }
 
-    internal static unsafe std.MapNode** GetMapLeftLink(std.MapAllocator* self)
+    internal static unsafe std.MapNode** GetMapRootLink(std.MapAllocator* self)
     {
         return (std.MapNode**)(*(long*)self + 8);
     }
@@ -240,10 +240,10 @@ internal partial class Module1
         return _Val;
     }
 
-    internal static unsafe std.ForwardNode** GetForwardHeadLink(std.TreeNodeAllocator* self)
+    internal static unsafe std.ForwardNode** GetForwardRootLink(std.TreeNodeAllocator* self)
     {
         // Returns the address of the field 8 bytes into the node that self points at.
-        // GetForwardTailLink uses 16 and GetForwardRootLink uses 0.
+        // GetForwardRightmostLink uses 16 and GetForwardLeftmostLink uses 0.
         return (std.ForwardNode**)(*(long*)self + 8);
     }
 
@@ -361,7 +361,7 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ForwardIteratorHandle* ResetForwardHandle(std.ForwardIteratorHandle* self)
+    internal static unsafe std.ForwardIteratorHandle* DecrementForwardHandle(std.ForwardIteratorHandle* self)
     {
         TreePrevious(self);
         return self;
@@ -643,11 +643,9 @@ internal partial class Module1
         return (std.MapNode*)block;
     }
 
-    internal static unsafe std.StlPointerHolder* MismatchFromOffset(std.StlPointerHolder* self, ulong _Off, std.StlPointerHolder* _Right)
+    internal static unsafe std.StlPointerHolder* InsertString(std.StlPointerHolder* self, ulong _Off, std.StlPointerHolder* _Right)
     {
-        // unchecked((ulong)-1) is ulong.MaxValue. It is passed with 0 as the last two arguments on
-        // every call.
-        return InsertString(self, _Off, _Right, 0, unchecked((ulong)-1));
+        return InsertStringRange(self, _Off, _Right, 0, ulong.MaxValue);
     }
 
     internal static unsafe std.NativeBlock8C* InitIdFromThis(std.NativeBlock8C* self, IdHolder* _This_arg)
@@ -800,7 +798,7 @@ internal partial class Module1
         delete(_Newnode);
     }
 
-    internal static unsafe std.ForwardNode** GetForwardTailLink(std.TreeNodeAllocator* self)
+    internal static unsafe std.ForwardNode** GetForwardRightmostLink(std.TreeNodeAllocator* self)
     {
         return (std.ForwardNode**)(*(long*)self + 16);
     }
@@ -840,13 +838,13 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ForwardIterator* ResetForwardIterator(std.ForwardIterator* self)
+    internal static unsafe std.ForwardIterator* DecrementForwardIterator(std.ForwardIterator* self)
     {
         TreePrevious(self);
         return self;
     }
 
-    internal static unsafe std.ForwardIterator* ResetForwardIteratorAlt(std.ForwardIterator* self)
+    internal static unsafe std.ForwardIterator* IncrementForwardIterator(std.ForwardIterator* self)
     {
         TreeNext(self);
         return self;
@@ -858,13 +856,13 @@ internal partial class Module1
         return self;
     }
 
-    internal static unsafe std.ForwardIteratorHandle* ResetForwardHandleAlt(std.ForwardIteratorHandle* self)
+    internal static unsafe std.ForwardIteratorHandle* IncrementForwardHandle(std.ForwardIteratorHandle* self)
     {
         TreeNext(self);
         return self;
     }
 
-    internal static unsafe std.ForwardNode** GetForwardRootLink(std.TreeNodeAllocator* self)
+    internal static unsafe std.ForwardNode** GetForwardLeftmostLink(std.TreeNodeAllocator* self)
     {
         return (std.ForwardNode**)*(long*)self;
     }
@@ -1093,13 +1091,13 @@ internal partial class Module1
         return 461168601842738790;
     }
 
-    internal static unsafe std.NodeIterator* ResetIteratorCopy(std.NodeIterator* self)
+    internal static unsafe std.NodeIterator* IncrementNodeIterator(std.NodeIterator* self)
     {
         TreeNext(self);
         return self;
     }
 
-    internal static unsafe std.MapIterator* ResetMapIteratorCopy(std.MapIterator* self)
+    internal static unsafe std.MapIterator* IncrementMapIterator(std.MapIterator* self)
     {
         TreeNext(self);
         return self;
@@ -1295,10 +1293,10 @@ internal partial class Module1
         return (int*)*(long*)_Tuple;
     }
 
-    internal static unsafe std.StlPointerHolder* CompareRanges(std.StlPointerHolder* self, std.StlPointerHolder* _Right)
+    internal static unsafe std.StlPointerHolder* AppendString(std.StlPointerHolder* self, std.StlPointerHolder* _Right)
     {
-        // Passes 0 and ulong.MaxValue as the last two arguments, as MismatchFromOffset does.
-        return AppendString(self, _Right, 0, unchecked((ulong)-1));
+        // Passes 0 and ulong.MaxValue as the last two arguments, as InsertString does.
+        return AppendStringRange(self, _Right, 0, ulong.MaxValue);
     }
 
     internal static unsafe std.StlOperatorHolder* ReturnArgsTupleAlt(std.StlOperatorHolder* self)
@@ -1331,20 +1329,20 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe void ResetTree(std.NativeBlock24D* self)
+    internal static unsafe void TidyIdVector(std.NativeBlock24D* self)
     {
         VectorTidy(self);
     }
 
-    internal static unsafe std.TreeIterValue* CopyTreeIterValue(std.NativeBlock24D* self, std.TreeIterValue* result)
+    internal static unsafe std.IdVectorIterator* CopyIdVectorBegin(std.NativeBlock24D* self, std.IdVectorIterator* result)
     {
         *(long*)result = *(long*)self;
         return result;
     }
 
-    internal static unsafe IdHolder* GetTreeElementAt(std.NativeBlock24D* self, ulong _Pos)
+    internal static unsafe IdHolder* GetIdVectorElementAt(std.NativeBlock24D* self, ulong _Pos)
     {
-        // Elements are 16 bytes apart, the same stride AdvanceTreeIterator uses. For example
+        // Elements are 16 bytes apart, the same stride AdvanceIdIterator uses. For example
         // position 3 resolves to base + 48. There is no bounds check, so _Pos must be below the
         // element count.
         return (IdHolder*)((long)(_Pos * 16) + *(long*)self);
@@ -1363,40 +1361,40 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe IdHolder* GetFirstTreeId(std.TreeIterValue* self)
+    internal static unsafe IdHolder* GetIdIteratorValue(std.IdVectorIterator* self)
     {
         return (IdHolder*)*(long*)self;
     }
 
-    internal static unsafe IdHolder* GetFirstTreeIdAlt(std.TreeIterValue* self)
+    internal static unsafe IdHolder* GetIdIteratorValueAlt(std.IdVectorIterator* self)
     {
         return (IdHolder*)*(long*)self;
     }
 
-    internal static unsafe std.TreeIterValue* AdvanceTreeIterator(std.TreeIterValue* self)
+    internal static unsafe std.IdVectorIterator* AdvanceIdIterator(std.IdVectorIterator* self)
     {
         *(long*)self += 16;
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNotEqualTreeIterator(std.TreeIdIter* self, std.TreeIdIter* _Right)
+    internal static unsafe bool IsNotEqualIdIterator(std.IdVectorIteratorAlt* self, std.IdVectorIteratorAlt* _Right)
     {
         return *(long*)self != *(long*)_Right;
     }
 
-    internal static unsafe std.NativeBlock40A* ResetTreeSetNode(std.NativeBlock40A* self)
+    internal static unsafe std.NativeBlock40A* InitializeTreeSet(std.NativeBlock40A* self)
     {
         ConstructIdSet((std.TreeSetBase*)self);
         return self;
     }
 
-    internal static unsafe void SetTreeValue(std.NativeBlock40A* self, IdHolder* _Val)
+    internal static unsafe void InsertTreeSetValue(std.NativeBlock40A* self, IdHolder* _Val)
     {
         InsertId((std.TreeSetBase*)self, _Val);
     }
 
-    internal static unsafe void SetTreeValueAlt(std.NativeBlock40A* self, IdHolder* _Val)
+    internal static unsafe void InsertTreeSetValueAlt(std.NativeBlock40A* self, IdHolder* _Val)
     {
         InsertId((std.TreeSetBase*)self, _Val);
     }
@@ -1519,25 +1517,25 @@ internal partial class Module1
         delete(*(void**)self);
     }
 
-    internal static unsafe std.TreeIterValue* InitIdFromParg(std.TreeIterValue* self, IdHolder* _Parg, std._Container_base0* _Pvector)
+    internal static unsafe std.IdVectorIterator* InitIdFromParg(std.IdVectorIterator* self, IdHolder* _Parg, std._Container_base0* _Pvector)
     {
         *(long*)self = (long)_Parg;
         return self;
     }
 
-    internal static unsafe IdHolder* GetIdValue(std.TreeIdIter* self)
+    internal static unsafe IdHolder* GetIdValue(std.IdVectorIteratorAlt* self)
     {
         return (IdHolder*)*(long*)self;
     }
 
-    internal static unsafe std.TreeIdIter* AdvanceTreeIteratorAlt(std.TreeIdIter* self)
+    internal static unsafe std.IdVectorIteratorAlt* AdvanceIdIteratorAlt(std.IdVectorIteratorAlt* self)
     {
         *(long*)self += 16;
         return self;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsSameTreeIterator(std.TreeIdIter* self, std.TreeIdIter* _Right)
+    internal static unsafe bool IsSameIdIterator(std.IdVectorIteratorAlt* self, std.IdVectorIteratorAlt* _Right)
     {
         return *(long*)self == *(long*)_Right;
     }

@@ -381,19 +381,19 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static std.th** GetFirstSlot(std.st* self)
+    internal static std.th** GetLeftmostLink(std.st* self)
     {
-        // The first word of the container is the start of its slot array. The last slot and the
-        // end slot sit 8 and 16 bytes further, in that order.
+        // The first word of the container is its head node, whose links to the leftmost node, the
+        // root and the rightmost node sit 0, 8 and 16 bytes into it, in that order.
         return (std.th**)(*((long*)(self)));
     }
 
-    internal static std.th** GetEndSlot(std.st* self)
+    internal static std.th** GetRightmostLink(std.st* self)
     {
         return (std.th**)(*((long*)(self)) + 16);
     }
 
-    internal static std.th** GetLastSlot(std.st* self)
+    internal static std.th** GetRootLink(std.st* self)
     {
         return (std.th**)(*((long*)(self)) + 8);
     }
@@ -719,17 +719,17 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static std.tp** GetSuFirstSlot(std.su* self)
+    internal static std.tp** GetSuLeftmostLink(std.su* self)
     {
         return (std.tp**)(*((long*)(self)));
     }
 
-    internal static std.tp** GetSuEndSlot(std.su* self)
+    internal static std.tp** GetSuRightmostLink(std.su* self)
     {
         return (std.tp**)(*((long*)(self)) + 16);
     }
 
-    internal static std.tp** GetSuLastSlot(std.su* self)
+    internal static std.tp** GetSuRootLink(std.su* self)
     {
         return (std.tp**)(*((long*)(self)) + 8);
     }

@@ -256,11 +256,11 @@ internal partial class Module1
 
 	internal static unsafe char* ReturnCharPointer(char* _Val) => _Val;
 
-	internal static unsafe void InitializeAo(StlSizeHolder* self) => TidyWideString(self, true, 0UL);
+	internal static unsafe void InitializeWideString(StlSizeHolder* self) => TidyWideString(self, true, 0UL);
 
 	internal static unsafe StlPointerHolder* ReturnApReference(StlPointerHolder* _Arg) => _Arg;
 
-	internal static unsafe void ResetAp(StlPointerHolder* self) => TidyByteString(self, true, 0UL);
+	internal static unsafe void ResetByteString(StlPointerHolder* self) => TidyByteString(self, true, 0UL);
 
 	/// <summary>
 	/// This is the single-byte form of the copy. A zero count is a no-op here too.
@@ -738,7 +738,7 @@ internal partial class Module1
 
 	internal static unsafe void DeallocateTreeNode(TreeAllocatorA* self, TreeNode* _Pnode) => @delete((void*)_Pnode);
 
-	internal static unsafe TreeNode** GetFmHead(TreeHeadHolder* self) => (TreeNode**)*(long*)self;
+	internal static unsafe TreeNode** GetHeadLeftmostLink(TreeHeadHolder* self) => (TreeNode**)*(long*)self;
 
 	internal static unsafe TreeAllocator* ReturnFtFromFr(TreeAllocatorA* self, TreeAllocator* other) => other;
 
@@ -762,15 +762,15 @@ internal partial class Module1
 	/// The head node's fields sit at byte offsets 8 and 16 from the stored node pointer. These
 	/// offsets have to match the node layout used by whatever allocates it.
 	/// </summary>
-	internal static unsafe TreeNode** GetFmEndSlot(TreeHeadHolder* self) => (TreeNode**)((*(long*)self) + 16L);
+	internal static unsafe TreeNode** GetHeadRightmostLink(TreeHeadHolder* self) => (TreeNode**)((*(long*)self) + 16L);
 
-	internal static unsafe TreeNode** GetFmSizeSlot(TreeHeadHolder* self) => (TreeNode**)((*(long*)self) + 8L);
+	internal static unsafe TreeNode** GetHeadRootLink(TreeHeadHolder* self) => (TreeNode**)((*(long*)self) + 8L);
 
 	internal static unsafe TreeAllocator* ReturnFt(TreeAllocator* self) => self;
 
 	internal static unsafe void DeallocateTreeNodesFv(TreeAllocatorB* self, TreeNode* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
 
-	internal static unsafe TreeIterator* ResetIterator(TreeIterator* self)
+	internal static unsafe TreeIterator* IncrementIterator(TreeIterator* self)
 	{
 		TreeNext(self);
 		return self;

@@ -159,7 +159,7 @@ internal unsafe partial class Module1
 		@delete(head);
 	}
 
-	internal static bool LessId(byte* left, byte* right) => AreIteratorsEqual(null, (IdHolder*)left, (IdHolder*)right);
+	internal static bool LessId(byte* left, byte* right) => IsLessThanId(null, (IdHolder*)left, (IdHolder*)right);
 
 	internal static bool LessInt(byte* left, byte* right) => IsLessThanInt(null, (int*)left, (int*)right);
 

@@ -28,6 +28,8 @@ namespace std
 	internal struct HashTable {}
 	internal struct HashTableBase {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IdArg {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IdVectorIterator {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IdVectorIteratorAlt {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct IntArg {}
 	internal struct IterCompare {}
 	internal struct KeyEqualArg {}
@@ -64,11 +66,9 @@ namespace std
 	internal struct TreeEntry {}
 	internal struct TreeEntryAlt {}
 	internal struct TreeHeadHolder {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIdIter {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeInsertHandle {}
 	internal struct TreeInsertList {}
 	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct TreeInsertResult {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIterValue {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIterator2 {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct TreeIteratorHandle {}
 	internal struct TreeIteratorSource {}

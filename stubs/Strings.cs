@@ -34,7 +34,7 @@ internal unsafe partial class Module1
 	/// Inserts _Right's chars [_Roff, _Roff + _Count), clipped to its end, at _Off, moving to a
 	/// larger heap buffer when they do not fit.
 	/// </summary>
-	internal static std.StlPointerHolder* InsertString(std.StlPointerHolder* self, ulong _Off, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count)
+	internal static std.StlPointerHolder* InsertStringRange(std.StlPointerHolder* self, ulong _Off, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count)
 	{
 		ulong* fields = (ulong*)self;
 		_Count = Math.Min(_Count, ((ulong*)_Right)[2] - _Roff);
@@ -62,5 +62,5 @@ internal unsafe partial class Module1
 		return self;
 	}
 
-	internal static std.StlPointerHolder* AppendString(std.StlPointerHolder* self, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count) => InsertString(self, ((ulong*)self)[2], _Right, _Roff, _Count);
+	internal static std.StlPointerHolder* AppendStringRange(std.StlPointerHolder* self, std.StlPointerHolder* _Right, ulong _Roff, ulong _Count) => InsertStringRange(self, ((ulong*)self)[2], _Right, _Roff, _Count);
 }

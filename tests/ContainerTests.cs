@@ -36,8 +36,8 @@ public unsafe class ContainerTests
 		Assert.Equal(0, ((byte*)&result)[8]);
 		Assert.Equal(node20, *(long*)&result);
 		List<long> walked = new List<long>();
-		TreeIterator iterator = *(TreeIterator*)Module1.GetFmHead((std.TreeHeadHolder*)&set);
-		for (TreeIterator* it = &iterator; *(byte**)it != head; Module1.ResetIterator(it))
+		TreeIterator iterator = *(TreeIterator*)Module1.GetHeadLeftmostLink((std.TreeHeadHolder*)&set);
+		for (TreeIterator* it = &iterator; *(byte**)it != head; Module1.IncrementIterator(it))
 		{
 			walked.Add((long)*Module1.GetFkTailPointer(it));
 		}
@@ -90,20 +90,20 @@ public unsafe class ContainerTests
 		std.NodeIterator node;
 		Module1.AssignNodeFromKey((std.TreeNodeAllocator*)idMap, &node, &absentId);
 		Assert.True(*(byte**)&node == idHead);
-		Module1.ResetForwardIterator((std.ForwardIterator*)&node);
+		Module1.DecrementForwardIterator((std.ForwardIterator*)&node);
 		Module1.AssignNodeFromKey((std.TreeNodeAllocator*)idMap, &node, &second);
 		Assert.Equal(2, ((IdHolder*)Module1.GetNodeValueOffset(&node))->Fourth);
-		Module1.ResetForwardIterator((std.ForwardIterator*)&node);
+		Module1.DecrementForwardIterator((std.ForwardIterator*)&node);
 		Assert.Equal(1, ((IdHolder*)Module1.GetNodeValueOffset(&node))->First);
-		Module1.ResetIteratorCopy(&node);
+		Module1.IncrementNodeIterator(&node);
 		Assert.Equal(2, ((IdHolder*)Module1.GetNodeValueOffset(&node))->First);
-		Module1.ResetIteratorCopy(&node);
+		Module1.IncrementNodeIterator(&node);
 		Assert.True(*(byte**)&node == idHead);
 		int key20 = 20, absentInt = 15;
 		std.MapIterator map;
 		Module1.AssignMapIteratorFromKey((std.MapAllocator*)intMap, &map, &key20);
 		Assert.Equal(20, *(int*)Module1.GetMapValueOffset(&map));
-		Module1.ResetForwardHandle((std.ForwardIteratorHandle*)&map);
+		Module1.DecrementForwardHandle((std.ForwardIteratorHandle*)&map);
 		Assert.Equal(10, *(int*)Module1.GetMapValueOffset(&map));
 		Module1.AssignMapIteratorFromKey((std.MapAllocator*)intMap, &map, &absentInt);
 		Assert.True(*(byte**)&map == intHead);
@@ -112,7 +112,7 @@ public unsafe class ContainerTests
 	}
 
 	[Fact]
-	public void SlotMapInsertsLooksUpAndSteps()
+	public void WordMapInsertsLooksUpAndSteps()
 	{
 		NativeBlock16I slots;
 		byte* head = MakeTree(&slots, Module1.AllocateTh(null, 1));
@@ -201,11 +201,11 @@ public unsafe class ContainerTests
 	public void IdSetBlockKeepsIdsUnique()
 	{
 		std.NativeBlock40A block;
-		Module1.ResetTreeSetNode(&block);
+		Module1.InitializeTreeSet(&block);
 		IdHolder first = Id(1, 1), second = Id(2, 0);
-		Module1.SetTreeValue(&block, &first);
-		Module1.SetTreeValueAlt(&block, &first);
-		Module1.SetTreeValue(&block, &second);
+		Module1.InsertTreeSetValue(&block, &first);
+		Module1.InsertTreeSetValueAlt(&block, &first);
+		Module1.InsertTreeSetValue(&block, &second);
 		Assert.Equal(2, *((long*)&block + 1));
 		Module1.ClearTreeSet(&block);
 	}
@@ -277,22 +277,22 @@ public unsafe class ContainerTests
 		std.StlPointerHolder text, right;
 		MakeString(&text, "held");
 		MakeString(&right, "XY");
-		Assert.True(Module1.MismatchFromOffset(&text, 2, &right) == &text);
+		Assert.True(Module1.InsertString(&text, 2, &right) == &text);
 		Assert.Equal("heXYld", new string((sbyte*)&text));
 		Assert.Equal(6, ((long*)&text)[2]);
 		MakeString(&right, "0123456789");
-		Module1.CompareRanges(&text, &right);
+		Module1.AppendString(&text, &right);
 		sbyte* heap = *(sbyte**)&text;
 		Assert.Equal("heXYld0123456789", new string(heap));
 		Assert.Equal(16, ((long*)&text)[2]);
 		Assert.True(((long*)&text)[3] >= 16);
-		Module1.ResetAp(&text);
+		Module1.ResetByteString(&text);
 		Assert.Equal((0L, 15L, (byte)0), (((long*)&text)[2], ((long*)&text)[3], *(byte*)&text));
 		StlSizeHolder wide;
 		*(char**)&wide = Module1.AllocateWideChars(10, null);
 		((long*)&wide)[2] = 3;
 		((long*)&wide)[3] = 9;
-		Module1.InitializeAo(&wide);
+		Module1.InitializeWideString(&wide);
 		Assert.Equal((0L, 7L, '\0'), (((long*)&wide)[2], ((long*)&wide)[3], *(char*)&wide));
 	}
 }
