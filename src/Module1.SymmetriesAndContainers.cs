@@ -449,7 +449,7 @@ internal unsafe partial class Module1
     {
         // Orders sectors by pointer value, compared as unsigned so that addresses above 2^63 do
         // not sort as negative.
-        return ((((ulong)(*((long*)(_Left)))) < ((ulong)(*((long*)(_Right))))) ? 1 : 0) != 0;
+        return *(ulong*)_Left < *(ulong*)_Right;
     }
 
     internal static std.tl* GetSectorComparer(std.sw* self, std.tl* result)
@@ -498,7 +498,7 @@ internal unsafe partial class Module1
     {
         // Iterators are equal exactly when they hold the same node pointer. The container is not
         // compared.
-        return ((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0);
+        return *(long*)self == *(long*)_Right;
     }
 
     internal static std.tp* GetTsNode(std.ts* self)
@@ -515,7 +515,7 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShEquals(std.sh* self, std.sh* _Right)
     {
-        return ((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0);
+        return *(long*)self == *(long*)_Right;
     }
 
     internal static std.tu* GetSjValue(std.sj* self)
@@ -594,14 +594,14 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool SgEquals(std.sg* self, std.sg* _Right)
     {
-        return ((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0);
+        return *(long*)self == *(long*)_Right;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool SgNotEquals(std.sg* self, std.sg* _Right)
     {
         // Negation of SgEquals on the same 8-byte node pointer.
-        return (((((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0) ? 0 : 1)) != 0);
+        return *(long*)self != *(long*)_Right;
     }
 
     internal static std.tr* InitTrIterator(std.tr* self, std.th* _Pnode, std.tk* _Plist)
@@ -613,7 +613,7 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool SiNotEquals(std.si* self, std.si* _Right)
     {
-        return (((((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0) ? 0 : 1)) != 0);
+        return *(long*)self != *(long*)_Right;
     }
 
     internal static std.tt* GetTaValueRef(std.ta* self)
@@ -629,13 +629,13 @@ internal unsafe partial class Module1
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool SkEquals(std.sk* self, std.sk* _Right)
     {
-        return ((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0);
+        return *(long*)self == *(long*)_Right;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool SkNotEquals(std.sk* self, std.sk* _Right)
     {
-        return (((((*((long*)(self)) == (*((long*)(_Right))) ? 1 : 0) != 0) ? 0 : 1)) != 0);
+        return *(long*)self != *(long*)_Right;
     }
 
     internal static std.sj* InitSjIterator(std.sj* self, std.tp* _Pnode, std.ud* _Plist)
