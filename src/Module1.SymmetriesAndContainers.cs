@@ -317,18 +317,18 @@ internal unsafe partial class Module1
         return (WideUnitHolder**)(*((long*)(self)) + 32);
     }
 
-    internal static std.sr* InsertValue(NativeBlock16I* self, std.sr* result, std.ss* _Val)
+    internal static std.WordMapInsertResult* InsertValue(NativeBlock16I* self, std.WordMapInsertResult* result, std.WordMapEntry* _Val)
     {
         // Forwards to the tree insert with false as the flag and Nil as the node source. The
         // result is written into result, and result is returned.
-        InsertWordMapNode((std.st*)self, result, false, _Val, Nil);
+        InsertWordMapNode((std.WordMap*)self, result, false, _Val, Nil);
         return result;
     }
 
-    internal static std.ss* GetSgValuePointer(std.sg* self)
+    internal static std.WordMapEntry* GetWordMapIteratorValue(std.WordMapIterator* self)
     {
         // The stored value sits 32 bytes into the node that the iterator's first 8 bytes point to.
-        return (std.ss*)((*((long*)(self))) + 32);
+        return (std.WordMapEntry*)((*((long*)(self))) + 32);
     }
 
     internal static void FreeSvBlock(std.sv* self)
@@ -369,33 +369,33 @@ internal unsafe partial class Module1
         VectorTidy(self);
     }
 
-    internal static std.sr* InsertTreeValue(std.st* self, std.sr* result, std.ss* _Val)
+    internal static std.WordMapInsertResult* InsertTreeValue(std.WordMap* self, std.WordMapInsertResult* result, std.WordMapEntry* _Val)
     {
         InsertWordMapNode(self, result, false, _Val, Nil);
         return result;
     }
 
-    internal static std.tg* LookupKey(std.st* self, std.tg* result, std.ss* _Keyval)
+    internal static std.WordMapIteratorAlt* LookupKey(std.WordMap* self, std.WordMapIteratorAlt* result, std.WordMapEntry* _Keyval)
     {
         FindWordMapNode(self, result, _Keyval);
         return result;
     }
 
-    internal static std.th** GetLeftmostLink(std.st* self)
+    internal static std.WordMapNode** GetWordMapLeftmostLink(std.WordMap* self)
     {
         // The first word of the container is its head node, whose links to the leftmost node, the
         // root and the rightmost node sit 0, 8 and 16 bytes into it, in that order.
-        return (std.th**)(*((long*)(self)));
+        return (std.WordMapNode**)(*((long*)(self)));
     }
 
-    internal static std.th** GetRightmostLink(std.st* self)
+    internal static std.WordMapNode** GetWordMapRightmostLink(std.WordMap* self)
     {
-        return (std.th**)(*((long*)(self)) + 16);
+        return (std.WordMapNode**)(*((long*)(self)) + 16);
     }
 
-    internal static std.th** GetRootLink(std.st* self)
+    internal static std.WordMapNode** GetWordMapRootLink(std.WordMap* self)
     {
-        return (std.th**)(*((long*)(self)) + 8);
+        return (std.WordMapNode**)(*((long*)(self)) + 8);
     }
 
     internal static std.tf* PassTfArg(std.tf* self)
@@ -416,43 +416,43 @@ internal unsafe partial class Module1
     /// <summary>
     /// The count is ignored, and the whole block is released by pointer.
     /// </summary>
-    internal static void DeallocateTh(std.tj* self, std.th* _Ptr, ulong _Count)
+    internal static void DeallocateWordMapNode(std.tj* self, std.WordMapNode* _Ptr, ulong _Count)
     {
         delete(_Ptr);
     }
 
-    internal static std.th** AddressOfTh(std.th* _Pnode)
+    internal static std.WordMapNode** AddressOfWordMapNode(std.WordMapNode* _Pnode)
     {
-        return ((std.th**)(_Pnode));
+        return ((std.WordMapNode**)(_Pnode));
     }
 
-    internal static std.sj* CopySuHead(std.su* self, std.sj* result)
+    internal static std.SectorMapIterator* CopySectorMapHead(std.SectorMap* self, std.SectorMapIterator* result)
     {
         *((long*)(result)) = *((long*)(self));
         return result;
     }
 
-    internal static std.sj* FindSector(std.su* self, std.sj* result, Sector** _Keyval)
+    internal static std.SectorMapIterator* FindSector(std.SectorMap* self, std.SectorMapIterator* result, Sector** _Keyval)
     {
         *((long*)(result)) = (long)FindSectorNode(self, _Keyval);
         return result;
     }
 
-    internal static NativeBlock16C* EqualRangeSector(std.su* self, NativeBlock16C* result, Sector** _Keyval)
+    internal static NativeBlock16C* EqualRangeSector(std.SectorMap* self, NativeBlock16C* result, Sector** _Keyval)
     {
         EqualRangeSectorNodes(self, result, _Keyval);
         return result;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool LessSector(std.tl* self, Sector** _Left, Sector** _Right)
+    internal static bool LessSector(std.SectorLessFunctor* self, Sector** _Left, Sector** _Right)
     {
         // Orders sectors by pointer value, compared as unsigned so that addresses above 2^63 do
         // not sort as negative.
         return *(ulong*)_Left < *(ulong*)_Right;
     }
 
-    internal static std.tl* GetSectorComparer(std.sw* self, std.tl* result)
+    internal static std.SectorLessFunctor* GetSectorComparer(std.sw* self, std.SectorLessFunctor* result)
     {
         return result;
     }
@@ -471,39 +471,39 @@ internal unsafe partial class Module1
     /// Only the node pointer is stored. The list argument is ignored, so the iterator stays one
     /// word wide.
     /// </summary>
-    internal static std.sg* InitSgIterator(std.sg* self, std.th* _Pnode, std.tk* _Plist)
+    internal static std.WordMapIterator* InitWordMapIterator(std.WordMapIterator* self, std.WordMapNode* _Pnode, std.tk* _Plist)
     {
         *((long*)(self)) = (long)_Pnode;
         return self;
     }
 
-    internal static std.ss* GetSgValueRef(std.sg* self)
+    internal static std.WordMapEntry* GetWordMapIteratorValueRef(std.WordMapIterator* self)
     {
-        return (std.ss*)((*((long*)(self))) + 32);
+        return (std.WordMapEntry*)((*((long*)(self))) + 32);
     }
 
-    internal static std.sg* IncrementSg(std.sg* self)
+    internal static std.WordMapIterator* IncrementWordMapIterator(std.WordMapIterator* self)
     {
         TreeNext(self);
         return self;
     }
 
-    internal static std.th* GetTrNode(std.tr* self)
+    internal static std.WordMapNode* GetWordMapIteratorBaseNode(std.WordMapIteratorBase* self)
     {
-        return (std.th*)(*((long*)(self)));
+        return (std.WordMapNode*)(*((long*)(self)));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool SiEquals(std.si* self, std.si* _Right)
+    internal static bool SectorMapIteratorAltEquals(std.SectorMapIteratorAlt* self, std.SectorMapIteratorAlt* _Right)
     {
         // Iterators are equal exactly when they hold the same node pointer. The container is not
         // compared.
         return *(long*)self == *(long*)_Right;
     }
 
-    internal static std.tp* GetTsNode(std.ts* self)
+    internal static std.SectorMapNode* GetSectorMapIteratorBaseNode(std.SectorMapIteratorBase* self)
     {
-        return (std.tp*)(*((long*)(self)));
+        return (std.SectorMapNode*)(*((long*)(self)));
     }
 
     internal static std.tt* GetTaValue(std.ta* self)
@@ -518,12 +518,12 @@ internal unsafe partial class Module1
         return *(long*)self == *(long*)_Right;
     }
 
-    internal static std.tu* GetSjValue(std.sj* self)
+    internal static std.SectorMapEntry* GetSectorMapIteratorValue(std.SectorMapIterator* self)
     {
-        return (std.tu*)((*((long*)(self))) + 32);
+        return (std.SectorMapEntry*)((*((long*)(self))) + 32);
     }
 
-    internal static std.ss* ForwardSs(std.ss* _Val)
+    internal static std.WordMapEntry* ForwardWordMapEntry(std.WordMapEntry* _Val)
     {
         return _Val;
     }
@@ -560,13 +560,13 @@ internal unsafe partial class Module1
         delete((void*)*((long*)(self)));
     }
 
-    internal static std.sg* CopyStHead(std.st* self, std.sg* result)
+    internal static std.WordMapIterator* CopyWordMapHead(std.WordMap* self, std.WordMapIterator* result)
     {
         *((long*)(result)) = *((long*)(self));
         return result;
     }
 
-    internal static void FreeThNode(std.ti* self, std.th* _Pnode)
+    internal static void FreeWordMapNode(std.ti* self, std.WordMapNode* _Pnode)
     {
         delete(_Pnode);
     }
@@ -576,42 +576,42 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static void DeallocateThWithUc(std.uc* self, std.th* _Ptr, ulong count)
+    internal static void DeallocateWordMapNodeWithUc(std.uc* self, std.WordMapNode* _Ptr, ulong count)
     {
         delete(_Ptr);
     }
 
-    internal static Sector** GetSectorKey(std.su* self, std.tu* _Val)
+    internal static Sector** GetSectorKey(std.SectorMap* self, std.SectorMapEntry* _Val)
     {
         return ((Sector**)(_Val));
     }
 
-    internal static void FreeTpNode(std.tq* self, std.tp* _Pnode)
+    internal static void FreeSectorMapNode(std.tq* self, std.SectorMapNode* _Pnode)
     {
         delete(_Pnode);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool SgEquals(std.sg* self, std.sg* _Right)
+    internal static bool WordMapIteratorEquals(std.WordMapIterator* self, std.WordMapIterator* _Right)
     {
         return *(long*)self == *(long*)_Right;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool SgNotEquals(std.sg* self, std.sg* _Right)
+    internal static bool WordMapIteratorNotEquals(std.WordMapIterator* self, std.WordMapIterator* _Right)
     {
-        // Negation of SgEquals on the same 8-byte node pointer.
+        // Negation of WordMapIteratorEquals on the same 8-byte node pointer.
         return *(long*)self != *(long*)_Right;
     }
 
-    internal static std.tr* InitTrIterator(std.tr* self, std.th* _Pnode, std.tk* _Plist)
+    internal static std.WordMapIteratorBase* InitWordMapIteratorBase(std.WordMapIteratorBase* self, std.WordMapNode* _Pnode, std.tk* _Plist)
     {
         *((long*)(self)) = (long)_Pnode;
         return self;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static bool SiNotEquals(std.si* self, std.si* _Right)
+    internal static bool SectorMapIteratorAltNotEquals(std.SectorMapIteratorAlt* self, std.SectorMapIteratorAlt* _Right)
     {
         return *(long*)self != *(long*)_Right;
     }
@@ -638,15 +638,15 @@ internal unsafe partial class Module1
         return *(long*)self != *(long*)_Right;
     }
 
-    internal static std.sj* InitSjIterator(std.sj* self, std.tp* _Pnode, std.ud* _Plist)
+    internal static std.SectorMapIterator* InitSectorMapIterator(std.SectorMapIterator* self, std.SectorMapNode* _Pnode, std.ud* _Plist)
     {
         *((long*)(self)) = (long)_Pnode;
         return self;
     }
 
-    internal static std.tu* GetSjValueRef(std.sj* self)
+    internal static std.SectorMapEntry* GetSectorMapIteratorValueRef(std.SectorMapIterator* self)
     {
-        return (std.tu*)((*((long*)(self))) + 32);
+        return (std.SectorMapEntry*)((*((long*)(self))) + 32);
     }
 
     internal static std.tt* GetSmValue(std.sm* self)
@@ -659,7 +659,7 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static std.tu* ForwardTu(std.tu* _Val)
+    internal static std.SectorMapEntry* ForwardSectorMapEntry(std.SectorMapEntry* _Val)
     {
         return _Val;
     }
@@ -719,19 +719,19 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static std.tp** GetSuLeftmostLink(std.su* self)
+    internal static std.SectorMapNode** GetSectorMapLeftmostLink(std.SectorMap* self)
     {
-        return (std.tp**)(*((long*)(self)));
+        return (std.SectorMapNode**)(*((long*)(self)));
     }
 
-    internal static std.tp** GetSuRightmostLink(std.su* self)
+    internal static std.SectorMapNode** GetSectorMapRightmostLink(std.SectorMap* self)
     {
-        return (std.tp**)(*((long*)(self)) + 16);
+        return (std.SectorMapNode**)(*((long*)(self)) + 16);
     }
 
-    internal static std.tp** GetSuRootLink(std.su* self)
+    internal static std.SectorMapNode** GetSectorMapRootLink(std.SectorMap* self)
     {
-        return (std.tp**)(*((long*)(self)) + 8);
+        return (std.SectorMapNode**)(*((long*)(self)) + 8);
     }
 
     internal static std.um* GetTqAllocator(std.tq* self, std.um* result)
@@ -739,28 +739,28 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static void DeallocateTp(std.um* self, std.tp* _Ptr, ulong _Count)
+    internal static void DeallocateSectorMapNode(std.um* self, std.SectorMapNode* _Ptr, ulong _Count)
     {
         delete(_Ptr);
     }
 
-    internal static std.tp** AddressOfTp(std.tp* _Pnode)
+    internal static std.SectorMapNode** AddressOfSectorMapNode(std.SectorMapNode* _Pnode)
     {
-        return ((std.tp**)(_Pnode));
+        return ((std.SectorMapNode**)(_Pnode));
     }
 
-    internal static std.si* InitSiIterator(std.si* self, std.tp* _Pnode, std.ud* _Plist)
+    internal static std.SectorMapIteratorAlt* InitSectorMapIteratorAlt(std.SectorMapIteratorAlt* self, std.SectorMapNode* _Pnode, std.ud* _Plist)
     {
         *((long*)(self)) = (long)_Pnode;
         return self;
     }
 
-    internal static std.tu* GetSiValue(std.si* self)
+    internal static std.SectorMapEntry* GetSectorMapIteratorAltValue(std.SectorMapIteratorAlt* self)
     {
-        return (std.tu*)((*((long*)(self))) + 32);
+        return (std.SectorMapEntry*)((*((long*)(self))) + 32);
     }
 
-    internal static std.si* IncrementSi(std.si* self)
+    internal static std.SectorMapIteratorAlt* IncrementSectorMapIteratorAlt(std.SectorMapIteratorAlt* self)
     {
         TreeNext(self);
         return self;
@@ -838,7 +838,7 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static std.ss* GetKeyOf(std.st* self, std.ss* _Val)
+    internal static std.WordMapEntry* GetKeyOf(std.WordMap* self, std.WordMapEntry* _Val)
     {
         return _Val;
     }
@@ -848,12 +848,12 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static void DeallocateTpWithUr(std.ur* self, std.tp* _Ptr, ulong count)
+    internal static void DeallocateSectorMapNodeWithUr(std.ur* self, std.SectorMapNode* _Ptr, ulong count)
     {
         delete(_Ptr);
     }
 
-    internal static std.ts* InitTsIterator(std.ts* self, std.tp* _Pnode, std.ud* _Plist)
+    internal static std.SectorMapIteratorBase* InitSectorMapIteratorBase(std.SectorMapIteratorBase* self, std.SectorMapNode* _Pnode, std.ud* _Plist)
     {
         *((long*)(self)) = (long)_Pnode;
         return self;
@@ -890,7 +890,7 @@ internal unsafe partial class Module1
         delete(_Ptr);
     }
 
-    internal static std.ss* ForwardSsValue(std.ss* _Val)
+    internal static std.WordMapEntry* ForwardWordMapEntryValue(std.WordMapEntry* _Val)
     {
         return _Val;
     }
@@ -963,7 +963,7 @@ internal unsafe partial class Module1
         return ((std.sm*)(block));
     }
 
-    internal static std.th* AllocateTh(std.tj* self, ulong _Count)
+    internal static std.WordMapNode* AllocateWordMapNode(std.tj* self, ulong _Count)
     {
         void* block = null;
         if (_Count != 0)
@@ -978,10 +978,10 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return ((std.th*)(block));
+        return ((std.WordMapNode*)(block));
     }
 
-    internal static std.tp* AllocateTp(std.um* self, ulong _Count)
+    internal static std.SectorMapNode* AllocateSectorMapNode(std.um* self, ulong _Count)
     {
         void* block = null;
         if (_Count != 0)
@@ -996,7 +996,7 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return ((std.tp*)(block));
+        return ((std.SectorMapNode*)(block));
     }
 
     internal static std.sl* InitSlIterator(std.sl* self, std.sm* _Parg, std._Container_base0* _Pvector)
@@ -1049,7 +1049,7 @@ internal unsafe partial class Module1
         return 2305843009213693951UL;
     }
 
-    internal static std.th* AllocateThWithUc(std.uc* self, ulong _Count)
+    internal static std.WordMapNode* AllocateWordMapNodeWithUc(std.uc* self, ulong _Count)
     {
         void* block = null;
         if (_Count != 0)
@@ -1064,10 +1064,10 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return ((std.th*)(block));
+        return ((std.WordMapNode*)(block));
     }
 
-    internal static std.tp* AllocateTpWithUr(std.ur* self, ulong _Count)
+    internal static std.SectorMapNode* AllocateSectorMapNodeWithUr(std.ur* self, ulong _Count)
     {
         void* block = null;
         if (_Count != 0)
@@ -1082,7 +1082,7 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return ((std.tp*)(block));
+        return ((std.SectorMapNode*)(block));
     }
 
     /// <summary>
@@ -1142,17 +1142,17 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static std.ss* PassSsArg(std.ss* _Arg)
+    internal static std.WordMapEntry* PassWordMapEntryArg(std.WordMapEntry* _Arg)
     {
         return _Arg;
     }
 
-    internal static std.ss* ForwardSsArg(std.ss* _Val)
+    internal static std.WordMapEntry* ForwardWordMapEntryArg(std.WordMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static void DestroySs(std.tj* self, std.ss* _Ptr)
+    internal static void DestroyWordMapEntry(std.tj* self, std.WordMapEntry* _Ptr)
     {
     }
 
@@ -1172,40 +1172,40 @@ internal unsafe partial class Module1
         return ((IdHolder*)(_Val));
     }
 
-    internal static std.ss* MoveSs(std.ss* _Val)
+    internal static std.WordMapEntry* MoveWordMapEntry(std.WordMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static std.th** ForwardThPointer(std.th** _Val)
+    internal static std.WordMapNode** ForwardWordMapNodePointer(std.WordMapNode** _Val)
     {
         return _Val;
     }
 
-    internal static void DestroyThPointer(std.tj* self, std.th** _Ptr)
+    internal static void DestroyWordMapNodePointer(std.tj* self, std.WordMapNode** _Ptr)
     {
     }
 
-    internal static std.tu* ForwardTuValue(std.tu* _Val)
+    internal static std.SectorMapEntry* ForwardSectorMapEntryValue(std.SectorMapEntry* _Val)
     {
         return _Val;
     }
 
-    internal static void DestroyTu(std.um* self, std.tu* _Ptr)
+    internal static void DestroySectorMapEntry(std.um* self, std.SectorMapEntry* _Ptr)
     {
     }
 
-    internal static Sector** GetTuSector(std.tu* _Val)
+    internal static Sector** GetSectorMapEntrySector(std.SectorMapEntry* _Val)
     {
         return ((Sector**)(_Val));
     }
 
-    internal static std.tp** ForwardTpPointer(std.tp** _Val)
+    internal static std.SectorMapNode** ForwardSectorMapNodePointer(std.SectorMapNode** _Val)
     {
         return _Val;
     }
 
-    internal static void DestroyTpPointer(std.um* self, std.tp** _Ptr)
+    internal static void DestroySectorMapNodePointer(std.um* self, std.SectorMapNode** _Ptr)
     {
     }
 
@@ -1245,9 +1245,9 @@ internal unsafe partial class Module1
     /// Same guarded copy as CopyHeadLink. On a null destination nothing is written, and it is not
     /// treated as failure.
     /// </summary>
-    internal static void ConstructThPointer(std.tj* self, std.th** _Ptr, std.th** source)
+    internal static void ConstructWordMapNodePointer(std.tj* self, std.WordMapNode** _Ptr, std.WordMapNode** source)
     {
-        std.th** target = _Ptr;
+        std.WordMapNode** target = _Ptr;
         bool constructed = false;
         try
         {
@@ -1266,9 +1266,9 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void ConstructTpPointer(std.um* self, std.tp** _Ptr, std.tp** source)
+    internal static void ConstructSectorMapNodePointer(std.um* self, std.SectorMapNode** _Ptr, std.SectorMapNode** source)
     {
-        std.tp** target = _Ptr;
+        std.SectorMapNode** target = _Ptr;
         bool constructed = false;
         try
         {
@@ -1317,7 +1317,7 @@ internal unsafe partial class Module1
         FillCopies(_First, _Count, _Pval, _Al, null, category);
     }
 
-    internal static std.th* AllocateThRaw(ulong _Count, std.th* hint)
+    internal static std.WordMapNode* AllocateWordMapNodeRaw(ulong _Count, std.WordMapNode* hint)
     {
         void* block = null;
         if (_Count != 0)
@@ -1332,10 +1332,10 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return ((std.th*)(block));
+        return ((std.WordMapNode*)(block));
     }
 
-    internal static std.tp* AllocateTpRaw(ulong _Count, std.tp* hint)
+    internal static std.SectorMapNode* AllocateSectorMapNodeRaw(ulong _Count, std.SectorMapNode* hint)
     {
         void* block = null;
         if (_Count != 0)
@@ -1350,7 +1350,7 @@ internal unsafe partial class Module1
                 return null;
             }
         }
-        return ((std.tp*)(block));
+        return ((std.SectorMapNode*)(block));
     }
 
     internal static std.ug* AllocateUgRaw(ulong _Count, std.ug* hint)
@@ -1402,11 +1402,11 @@ internal unsafe partial class Module1
     /// <summary>
     /// Clearing nil needs no work, because the container holds no state for it.
     /// </summary>
-    internal static void ClearNil(std.st* self, std._Nil nil)
+    internal static void ClearNil(std.WordMap* self, std._Nil nil)
     {
     }
 
-    internal static std.sg* DecrementSg(std.sg* self)
+    internal static std.WordMapIterator* DecrementWordMapIterator(std.WordMapIterator* self)
     {
         TreePrevious(self);
         return self;
@@ -1433,11 +1433,11 @@ internal unsafe partial class Module1
         return self;
     }
 
-    internal static void DestroySsWithUc(std.uc* _Al, std.ss* _Ptr)
+    internal static void DestroyWordMapEntryWithUc(std.uc* _Al, std.WordMapEntry* _Ptr)
     {
     }
 
-    internal static std.bidirectional_iterator_tag* GetSgCategory(std.bidirectional_iterator_tag* self, std.sg* iterator)
+    internal static std.bidirectional_iterator_tag* GetWordMapIteratorCategory(std.bidirectional_iterator_tag* self, std.WordMapIterator* iterator)
     {
         return self;
     }
@@ -1447,7 +1447,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static std.bidirectional_iterator_tag* GetSjCategory(std.bidirectional_iterator_tag* self, std.sj* iterator)
+    internal static std.bidirectional_iterator_tag* GetSectorMapIteratorCategory(std.bidirectional_iterator_tag* self, std.SectorMapIterator* iterator)
     {
         return self;
     }
@@ -1467,25 +1467,25 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static std.sg* PassSgArg(std.sg* _Arg)
+    internal static std.WordMapIterator* PassWordMapIteratorArg(std.WordMapIterator* _Arg)
     {
         return _Arg;
     }
 
-    internal static void DestroyThPointerWithUc(std.uc* _Al, std.th** _Ptr)
+    internal static void DestroyWordMapNodePointerWithUc(std.uc* _Al, std.WordMapNode** _Ptr)
     {
     }
 
-    internal static void DestroyTuWithUr(std.ur* _Al, std.tu* _Ptr)
+    internal static void DestroySectorMapEntryWithUr(std.ur* _Al, std.SectorMapEntry* _Ptr)
     {
     }
 
-    internal static std.sj* PassSjArg(std.sj* _Arg)
+    internal static std.SectorMapIterator* PassSectorMapIteratorArg(std.SectorMapIterator* _Arg)
     {
         return _Arg;
     }
 
-    internal static void DestroyTpPointerWithUr(std.ur* _Al, std.tp** _Ptr)
+    internal static void DestroySectorMapNodePointerWithUr(std.ur* _Al, std.SectorMapNode** _Ptr)
     {
     }
 }

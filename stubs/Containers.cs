@@ -181,15 +181,15 @@ internal unsafe partial class Module1
 
 	internal static void FindIdSetNode(std.TreeBase* self, std.TreeInsertHandle* result, IdHolder* _Keyval) => *(std.ForwardNode**)result = FindIdMapNode((std.TreeNodeAllocator*)self, _Keyval);
 
-	// The st map: 48-byte nodes, a 16-byte value @32 keyed by its first 8 bytes.
-	internal static void InsertWordMapNode(std.st* self, std.sr* result, bool _Leftish, std.ss* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 32, 48, &LessWord);
+	// The word map: 48-byte nodes, a 16-byte value @32 keyed by its first 8 bytes.
+	internal static void InsertWordMapNode(std.WordMap* self, std.WordMapInsertResult* result, bool _Leftish, std.WordMapEntry* _Val, std._Nil _Nil) => TreeInsert(self, result, _Val, 16, 32, 48, &LessWord);
 
-	internal static void FindWordMapNode(std.st* self, std.tg* result, std.ss* _Keyval) => *(byte**)result = TreeFind(self, _Keyval, 32, &LessWord);
+	internal static void FindWordMapNode(std.WordMap* self, std.WordMapIteratorAlt* result, std.WordMapEntry* _Keyval) => *(byte**)result = TreeFind(self, _Keyval, 32, &LessWord);
 
-	// The su map: 48-byte nodes, value @32 keyed by a sector pointer.
-	internal static std.tp* FindSectorNode(std.su* self, Sector** _Keyval) => (std.tp*)TreeFind(self, _Keyval, 32, &LessSectorKey);
+	// The sector map: 48-byte nodes, value @32 keyed by a sector pointer.
+	internal static std.SectorMapNode* FindSectorNode(std.SectorMap* self, Sector** _Keyval) => (std.SectorMapNode*)TreeFind(self, _Keyval, 32, &LessSectorKey);
 
-	internal static void EqualRangeSectorNodes(std.su* self, NativeBlock16C* result, Sector** _Keyval)
+	internal static void EqualRangeSectorNodes(std.SectorMap* self, NativeBlock16C* result, Sector** _Keyval)
 	{
 		*(byte**)result = TreeBound(self, _Keyval, 32, &LessSectorKey, false);
 		*((byte**)result + 1) = TreeBound(self, _Keyval, 32, &LessSectorKey, true);

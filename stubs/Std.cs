@@ -58,6 +58,13 @@ namespace std
 	internal struct SectorAllocator {}
 	internal struct SectorArray {}
 	internal struct SectorHolder {}
+	internal struct SectorLessFunctor {}
+	internal struct SectorMap {}
+	internal struct SectorMapEntry {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SectorMapIterator {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SectorMapIteratorAlt {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SectorMapIteratorBase {}
+	internal struct SectorMapNode {}
 	internal struct StlOperatorHolder {}
 	[StructLayout(LayoutKind.Sequential, Size = 32)] internal struct StlPointerHolder {}
 	internal struct TreeAllocTarget {}
@@ -86,6 +93,13 @@ namespace std
 	internal struct TreeSetBase3 {}
 	internal struct ValueRef {}
 	internal struct ValueSlot {}
+	internal struct WordMap {}
+	internal struct WordMapEntry {}
+	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct WordMapInsertResult {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct WordMapIterator {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct WordMapIteratorAlt {}
+	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct WordMapIteratorBase {}
+	internal struct WordMapNode {}
 	internal struct _Container_base0 {}
 	internal struct _Ignore {}
 	internal struct _Iterator_base0 {}
@@ -116,18 +130,11 @@ namespace std
 	internal struct random_access_iterator_tag {}
 	internal struct range_error {}
 	internal struct runtime_error {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sg {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sh {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct si {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sj {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sk {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sl {}
 	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct sm {}
 	internal struct sq {}
-	[StructLayout(LayoutKind.Sequential, Size = 16)] internal struct sr {}
-	internal struct ss {}
-	internal struct st {}
-	internal struct su {}
 	internal struct sv {}
 	internal struct sw {}
 	internal struct sx {}
@@ -138,19 +145,12 @@ namespace std
 	internal struct tc {}
 	internal struct te {}
 	internal struct tf {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct tg {}
-	internal struct th {}
 	internal struct ti {}
 	internal struct tj {}
 	internal struct tk {}
-	internal struct tl {}
 	internal struct tn {}
-	internal struct tp {}
 	internal struct tq {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct tr {}
-	[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ts {}
 	internal struct tt {}
-	internal struct tu {}
 	internal struct tw {}
 	internal struct tx {}
 	internal struct ty {}

@@ -115,28 +115,28 @@ public unsafe class ContainerTests
 	public void WordMapInsertsLooksUpAndSteps()
 	{
 		NativeBlock16I slots;
-		byte* head = MakeTree(&slots, Module1.AllocateTh(null, 1));
-		std.sr result;
+		byte* head = MakeTree(&slots, Module1.AllocateWordMapNode(null, 1));
+		std.WordMapInsertResult result;
 		long* value = stackalloc long[2];
 		foreach (long key in new long[] { 9, 5 })
 		{
 			value[0] = key;
 			value[1] = key * 100;
-			Module1.InsertValue(&slots, &result, (std.ss*)value);
+			Module1.InsertValue(&slots, &result, (std.WordMapEntry*)value);
 		}
 		long* repeat = stackalloc long[] { 5, 1 };
-		Module1.InsertTreeValue((std.st*)&slots, &result, (std.ss*)repeat);
+		Module1.InsertTreeValue((std.WordMap*)&slots, &result, (std.WordMapEntry*)repeat);
 		Assert.Equal(0, ((byte*)&result)[8]);
-		std.tg found;
-		Module1.LookupKey((std.st*)&slots, &found, (std.ss*)repeat);
-		std.sg* iterator = (std.sg*)&found;
-		Assert.Equal(500, ((long*)Module1.GetSgValuePointer(iterator))[1]);
-		Module1.IncrementSg(iterator);
-		Assert.Equal(9, *(long*)Module1.GetSgValueRef(iterator));
-		Module1.DecrementSg(iterator);
-		Assert.Equal(5, *(long*)Module1.GetSgValueRef(iterator));
+		std.WordMapIteratorAlt found;
+		Module1.LookupKey((std.WordMap*)&slots, &found, (std.WordMapEntry*)repeat);
+		std.WordMapIterator* iterator = (std.WordMapIterator*)&found;
+		Assert.Equal(500, ((long*)Module1.GetWordMapIteratorValue(iterator))[1]);
+		Module1.IncrementWordMapIterator(iterator);
+		Assert.Equal(9, *(long*)Module1.GetWordMapIteratorValueRef(iterator));
+		Module1.DecrementWordMapIterator(iterator);
+		Assert.Equal(5, *(long*)Module1.GetWordMapIteratorValueRef(iterator));
 		long absent = 7;
-		Module1.LookupKey((std.st*)&slots, &found, (std.ss*)&absent);
+		Module1.LookupKey((std.WordMap*)&slots, &found, (std.WordMapEntry*)&absent);
 		Assert.True(*(byte**)&found == head);
 		Module1.FinalizeTree((std.nm*)&slots);
 	}
@@ -145,7 +145,7 @@ public unsafe class ContainerTests
 	public void SectorMapFindsSectorsAndTheirRanges()
 	{
 		long* sectors = stackalloc long[2];
-		byte* head = MakeTree(sectors, Module1.AllocateTp(null, 1));
+		byte* head = MakeTree(sectors, Module1.AllocateSectorMapNode(null, 1));
 		std.NativeBlock16A result;
 		byte* node200 = null;
 		long* value = stackalloc long[2];
@@ -156,15 +156,15 @@ public unsafe class ContainerTests
 			node200 = node200 == null ? *(byte**)&result : node200;
 		}
 		Sector* present = (Sector*)0x200, absent = (Sector*)0x150;
-		std.sj found;
-		Module1.FindSector((std.su*)sectors, &found, &present);
+		std.SectorMapIterator found;
+		Module1.FindSector((std.SectorMap*)sectors, &found, &present);
 		Assert.True(*(byte**)&found == node200);
-		Module1.FindSector((std.su*)sectors, &found, &absent);
+		Module1.FindSector((std.SectorMap*)sectors, &found, &absent);
 		Assert.True(*(byte**)&found == head);
 		NativeBlock16C range;
-		Module1.EqualRangeSector((std.su*)sectors, &range, &present);
+		Module1.EqualRangeSector((std.SectorMap*)sectors, &range, &present);
 		Assert.True(((byte**)&range)[0] == node200 && ((byte**)&range)[1] == head);
-		Module1.EqualRangeSector((std.su*)sectors, &range, &absent);
+		Module1.EqualRangeSector((std.SectorMap*)sectors, &range, &absent);
 		Assert.True(((byte**)&range)[0] == node200 && ((byte**)&range)[1] == node200);
 		Module1.FinalizeTree((std.nm*)sectors);
 	}
