@@ -306,13 +306,13 @@ internal unsafe partial class Module1
         return transforms[op]((int)a);
     }
 
-    internal static IdHolder* GetIrHeadPointer(std.ir* self)
+    internal static IdHolder* GetIdNodeValue(std.ir* self)
     {
         // Reads the 8-byte pointer at the start of self and returns the address 28 bytes past it.
         return (IdHolder*)(*((long*)(self)) + 28);
     }
 
-    internal static WideUnitHolder** GetFkTailPointer(TreeIterator* self)
+    internal static WideUnitHolder** GetWideUnitNodeValue(TreeIterator* self)
     {
         return (WideUnitHolder**)(*((long*)(self)) + 32);
     }

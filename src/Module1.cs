@@ -72,13 +72,13 @@ internal partial class Module1
 
 	internal static unsafe char* GetStringConstIteratorPointer(StringConstIterator* self) => (char*)*(long*)self;
 
-	internal static unsafe ulong MaxSizeCz(NarrowStringAllocator* self) => long.MaxValue;
+	internal static unsafe ulong MaxSizeNarrowString(NarrowStringAllocator* self) => long.MaxValue;
 
-	internal static unsafe ulong MaxSizeCzAlloc(NarrowStringAllocator* _Al) => long.MaxValue;
+	internal static unsafe ulong MaxSizeNarrowStringAlloc(NarrowStringAllocator* _Al) => long.MaxValue;
 
-	internal static unsafe ulong MaxSizeCw(WideStringAllocator* self) => long.MaxValue;
+	internal static unsafe ulong MaxSizeWideString(WideStringAllocator* self) => long.MaxValue;
 
-	internal static unsafe ulong MaxSizeAo(StlSizeHolder* self) => 9223372036854775806LU;
+	internal static unsafe ulong MaxSizeStlSizeHolder(StlSizeHolder* self) => 9223372036854775806LU;
 
 	/// <summary>
 	/// Allocations check the count against the largest value that keeps count times element size
@@ -105,7 +105,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe char* AllocateCzChars(NarrowStringAllocator* self, ulong _Count)
+	internal static unsafe char* AllocateNarrowStringChars(NarrowStringAllocator* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{
@@ -124,7 +124,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe char* AllocateCwChars(WideStringAllocator* self, ulong _Count)
+	internal static unsafe char* AllocateWideStringChars(WideStringAllocator* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{
@@ -237,9 +237,9 @@ internal partial class Module1
 
 	internal static unsafe void DestroyCwPointer(WideStringAllocator* self, char** _Ptr) {}
 
-	internal static unsafe void DeallocateCzChars(NarrowStringAllocator* self, char* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateNarrowStringChars(NarrowStringAllocator* self, char* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
 
-	internal static unsafe void DeallocateCwChars(WideStringAllocator* self, char* _Ptr, ulong _Count) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateWideStringChars(WideStringAllocator* self, char* _Ptr, ulong _Count) => @delete((void*)_Ptr);
 
 	internal static unsafe NarrowStringAllocator* CopyCz(NarrowStringAllocator* self) => self;
 
@@ -267,13 +267,13 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe sbyte* CopyBytes(sbyte* _First1, sbyte* _First2, ulong _Count) => _Count == 0U ? _First1 : ((sbyte*)memmove((void*)_First1, (void*)_First2, _Count));
 
-	internal static unsafe ulong MaxSizeDk(ByteStringAllocator* self) => ulong.MaxValue;
+	internal static unsafe ulong MaxSizeByteString(ByteStringAllocator* self) => ulong.MaxValue;
 
-	internal static unsafe ulong MaxSizeDkAlloc(ByteStringAllocator* _Al) => ulong.MaxValue;
+	internal static unsafe ulong MaxSizeByteStringAlloc(ByteStringAllocator* _Al) => ulong.MaxValue;
 
-	internal static unsafe ulong MaxSizeDn(ByteStringAllocatorAlt* self) => ulong.MaxValue;
+	internal static unsafe ulong MaxSizeByteStringAlt(ByteStringAllocatorAlt* self) => ulong.MaxValue;
 
-	internal static unsafe ulong MaxSizeAp(StlPointerHolder* self) => 18446744073709551614LU;
+	internal static unsafe ulong MaxSizeStlPointerHolder(StlPointerHolder* self) => 18446744073709551614LU;
 
 	internal static unsafe sbyte* AllocateBytes(ulong _Count, sbyte* unused)
 	{
@@ -294,7 +294,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe sbyte* AllocateDkBytes(ByteStringAllocator* self, ulong _Count)
+	internal static unsafe sbyte* AllocateByteStringBytes(ByteStringAllocator* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{
@@ -313,7 +313,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe sbyte* AllocateDnBytes(ByteStringAllocatorAlt* self, ulong _Count)
+	internal static unsafe sbyte* AllocateByteStringAltBytes(ByteStringAllocatorAlt* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{
@@ -419,9 +419,9 @@ internal partial class Module1
 
 	internal static unsafe void DestroyDnBytePointer(ByteStringAllocatorAlt* self, sbyte** _Ptr) {}
 
-	internal static unsafe void DeallocateDkBytes(ByteStringAllocator* self, sbyte* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateByteStringBytes(ByteStringAllocator* self, sbyte* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
 
-	internal static unsafe void DeallocateDnBytes(ByteStringAllocatorAlt* self, sbyte* _Ptr, ulong _Count) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateByteStringAltBytes(ByteStringAllocatorAlt* self, sbyte* _Ptr, ulong _Count) => @delete((void*)_Ptr);
 
 	internal static unsafe ByteStringAllocator* ReturnDk(ByteStringAllocator* self) => self;
 
@@ -477,7 +477,7 @@ internal partial class Module1
 
 	internal static unsafe IntVectorAllocatorAlt* ReturnEfFromEc(IntVectorBase* self, IntVectorAllocatorAlt* other) => other;
 
-	internal static unsafe void DeallocateEfInts(IntVectorAllocatorAlt* self, int* _Ptr, ulong _Count) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateIntVectorInts(IntVectorAllocatorAlt* self, int* _Ptr, ulong _Count) => @delete((void*)_Ptr);
 
 	/// <summary>
 	/// Maps one set of mode bits onto a different bit layout. A clear bit 1 sets output 4, and a
@@ -514,11 +514,11 @@ internal partial class Module1
 
 	internal static unsafe ulong MaxSizeVector(NativeBlock24E* self) => 4611686018427387903U;
 
-	internal static unsafe void DeallocateEbInts(IntAllocator* self, int* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateInts(IntAllocator* self, int* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
 
 	internal static unsafe IntVectorAllocatorAlt* ReturnEf(IntVectorAllocatorAlt* self) => self;
 
-	internal static unsafe int* AllocateEfInts(IntVectorAllocatorAlt* self, ulong _Count)
+	internal static unsafe int* AllocateIntVectorInts(IntVectorAllocatorAlt* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{
@@ -538,7 +538,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe int* AllocateEbInts(IntAllocator* self, ulong _Count)
+	internal static unsafe int* AllocateInts(IntAllocator* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{
@@ -557,11 +557,11 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe ulong MaxSizeEf(IntVectorAllocatorAlt* self) => 4611686018427387903U;
+	internal static unsafe ulong MaxSizeIntVector(IntVectorAllocatorAlt* self) => 4611686018427387903U;
 
-	internal static unsafe ulong MaxSizeEbAlloc(IntAllocator* _Al) => 4611686018427387903U;
+	internal static unsafe ulong MaxSizeIntsAlloc(IntAllocator* _Al) => 4611686018427387903U;
 
-	internal static unsafe ulong MaxSizeEb(IntAllocator* self) => 4611686018427387903U;
+	internal static unsafe ulong MaxSizeInts(IntAllocator* self) => 4611686018427387903U;
 
 	internal static unsafe int* ReturnIntPointer(int* _Val) => _Val;
 
@@ -722,13 +722,13 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool IsGreaterOrEqualElement(eval_elem2* self, eval_elem2* other) => !IsLessElement(self, other);
 
-	internal static unsafe void DeallocateFn(TreeNodeHolderA* self) => @delete((void*)*(long*)self);
+	internal static unsafe void DeallocateTreeNodeHolderA(TreeNodeHolderA* self) => @delete((void*)*(long*)self);
 
-	internal static unsafe void DeallocateFo(TreeNodeHolderB* self) => @delete((void*)*(long*)self);
+	internal static unsafe void DeallocateTreeNodeHolderB(TreeNodeHolderB* self) => @delete((void*)*(long*)self);
 
 	internal static unsafe TreeNodeRef* ReturnFq(TreeNodeRef* self) => self;
 
-	internal static unsafe void DeallocateFr(TreeAllocatorA* self) => @delete((void*)*(long*)self);
+	internal static unsafe void DeallocateTreeAllocatorA(TreeAllocatorA* self) => @delete((void*)*(long*)self);
 
 	internal static unsafe TreeIterator* CopyFmToFk(TreeHeadHolder* self, TreeIterator* other) 
 	{
@@ -768,7 +768,7 @@ internal partial class Module1
 
 	internal static unsafe TreeAllocator* ReturnFt(TreeAllocator* self) => self;
 
-	internal static unsafe void DeallocateTreeNodesFv(TreeAllocatorB* self, TreeNode* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
+	internal static unsafe void DeallocateTreeNodesB(TreeAllocatorB* self, TreeNode* _Ptr, ulong unusedCount) => @delete((void*)_Ptr);
 
 	internal static unsafe TreeIterator* IncrementIterator(TreeIterator* self)
 	{
@@ -807,7 +807,7 @@ internal partial class Module1
 		return null;
 	}
 
-	internal static unsafe TreeNode* AllocateTreeNodesFv(TreeAllocatorB* self, ulong _Count)
+	internal static unsafe TreeNode* AllocateTreeNodesB(TreeAllocatorB* self, ulong _Count)
 	{
 		if (_Count == 0U)
 		{

@@ -39,7 +39,7 @@ public unsafe class ContainerTests
 		TreeIterator iterator = *(TreeIterator*)Module1.GetHeadLeftmostLink((std.TreeHeadHolder*)&set);
 		for (TreeIterator* it = &iterator; *(byte**)it != head; Module1.IncrementIterator(it))
 		{
-			walked.Add((long)*Module1.GetFkTailPointer(it));
+			walked.Add((long)*Module1.GetWideUnitNodeValue(it));
 		}
 		Assert.Equal(new long[] { 0x10, 0x20, 0x30 }, walked);
 		Module1.FinalizeTree((std.nm*)&set);

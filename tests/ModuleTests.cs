@@ -121,7 +121,7 @@ public unsafe class ModuleTests
 		Assert.True(Module1.AllocateWideChars(0, null) == null);
 		char* text = Module1.AllocateWideChars(4, null);
 		text[3] = 'z';
-		Module1.DeallocateCwChars(null, text, 4);
+		Module1.DeallocateWideStringChars(null, text, 4);
 		Assert.Throws<OutOfMemoryException>(() => Module1.AllocateWideChars(9223372036854775808, null));
 	}
 
