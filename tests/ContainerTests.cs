@@ -114,21 +114,21 @@ public unsafe class ContainerTests
 	[Fact]
 	public void WordMapInsertsLooksUpAndSteps()
 	{
-		NativeBlock16I slots;
-		byte* head = MakeTree(&slots, Module1.AllocateWordMapNode(null, 1));
+		NativeBlock16I map;
+		byte* head = MakeTree(&map, Module1.AllocateWordMapNode(null, 1));
 		std.WordMapInsertResult result;
 		long* value = stackalloc long[2];
 		foreach (long key in new long[] { 9, 5 })
 		{
 			value[0] = key;
 			value[1] = key * 100;
-			Module1.InsertValue(&slots, &result, (std.WordMapEntry*)value);
+			Module1.InsertValue(&map, &result, (std.WordMapEntry*)value);
 		}
 		long* repeat = stackalloc long[] { 5, 1 };
-		Module1.InsertTreeValue((std.WordMap*)&slots, &result, (std.WordMapEntry*)repeat);
+		Module1.InsertTreeValue((std.WordMap*)&map, &result, (std.WordMapEntry*)repeat);
 		Assert.Equal(0, ((byte*)&result)[8]);
 		std.WordMapIteratorAlt found;
-		Module1.LookupKey((std.WordMap*)&slots, &found, (std.WordMapEntry*)repeat);
+		Module1.LookupKey((std.WordMap*)&map, &found, (std.WordMapEntry*)repeat);
 		std.WordMapIterator* iterator = (std.WordMapIterator*)&found;
 		Assert.Equal(500, ((long*)Module1.GetWordMapIteratorValue(iterator))[1]);
 		Module1.IncrementWordMapIterator(iterator);
@@ -136,9 +136,9 @@ public unsafe class ContainerTests
 		Module1.DecrementWordMapIterator(iterator);
 		Assert.Equal(5, *(long*)Module1.GetWordMapIteratorValueRef(iterator));
 		long absent = 7;
-		Module1.LookupKey((std.WordMap*)&slots, &found, (std.WordMapEntry*)&absent);
+		Module1.LookupKey((std.WordMap*)&map, &found, (std.WordMapEntry*)&absent);
 		Assert.True(*(byte**)&found == head);
-		Module1.FinalizeTree((std.nm*)&slots);
+		Module1.FinalizeTree((std.nm*)&map);
 	}
 
 	[Fact]
